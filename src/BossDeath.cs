@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Subscribes to end-of-path and reset events.
+/// </summary>
+public class BossDeath : MonoBehaviour {
+
+    MoveAlongPath _moveAlongPath;
+
+
+    void Awake()
+    {
+        _moveAlongPath = GetComponent<MoveAlongPath>();
+    }
+
+    void OnEnable()
+    {
+        _moveAlongPath.OnEndOfThePath += EndOfPath;
+        GameManager.OnResetCharacter += Reset;
+    }
+
+    void OnDisable()
+    {
+        _moveAlongPath.OnEndOfThePath -= EndOfPath;
+        GameManager.OnResetCharacter -= Reset;
+    }
+
+    void EndOfPath()
+    {
+
+    }
+
+    void Reset()
+    {
+
+    }
+
+
+    /// <summary>
+    /// Turns off every child mesh renderer and leaves the colliders and scripts active.
+    /// </summary>
+    void DisableMesh()
+    {
+        MeshRenderer[] _m = gameObject.GetComponentsInChildren< MeshRenderer>();
+
+        foreach (MeshRenderer item in _m)
+        {
+            item.enabled = false;
+        }
+    }
+
+}

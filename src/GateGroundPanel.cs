@@ -1,0 +1,13 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// World-selection background dialog; it adds nothing beyond BaseDialog.
+/// </summary>
+public class GateGroundPanel : BaseDialog
+{
+
+    void Start()
+    {
+    }
+}

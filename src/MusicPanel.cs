@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MusicPanel : BaseDialog 
+{
+	
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}
