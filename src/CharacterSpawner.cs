@@ -36,7 +36,7 @@ public class CharacterSpawner : MonoBehaviour
 		if (string.IsNullOrEmpty (GameManager.inGameSelectModel)) 
 		{
 			PlayerModel playerModel = character [0].GetComponent<PlayerModel> ();
-			Instantiate (character [0], transform.position, Quaternion.identity);
+			inGamePlayerClone = Instantiate (character [0], transform.position, Quaternion.identity) as GameObject;
 			UnitySingleton<GameManager>.Instance.lifeCount = playerModel.LifeCount;
 			UnitySingleton<GameManager>.Instance.MaxLifeCount = playerModel.LifeCount;
 			GameManager.inGameSelectModel = playerModel.ModelName;
