@@ -44,6 +44,7 @@ public class UGUIManager : MonoBehaviour {
         VitGuidePanel,
         VitBuyPanel,
         VitGuideAnimalPanel,
+        WelmeRiaPanel,
     }
 
     public static UGUIManager Instance = null;
@@ -378,7 +379,7 @@ public class UGUIManager : MonoBehaviour {
     /// 打开UI对话框
     /// </summary>
     /// <param name="dlgType">Dlg type.</param>
-    public void OpenDialog(DialogType dlgType,bool isEscape)
+    public void OpenDialog(DialogType dlgType,bool isEscape = false)
     {
         type = dlgType;
         // On an escape the previous typeNum is kept, so the camera moves for the earlier panel
