@@ -268,13 +268,15 @@ namespace UnityEngine
 			button.onClick.persistentCalls.Add(new Events.PersistentCall { target = target, method = method, argument = argument });
 		}
 
-		/// <summary>A click as the event system delivers it: down, up, then click, each to the nearest
-		/// object up the hierarchy that handles it.</summary>
+		/// <summary>A tap as the event system delivers it on a touch screen: enter, down, up, click,
+		/// exit, each to the nearest object up the hierarchy that handles it.</summary>
 		public static void Click(GameObject go)
 		{
+			PointerEnter(go);
 			PointerDown(go);
 			PointerUp(go);
 			Execute<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()));
+			PointerExit(go);
 		}
 		public static void PointerDown(GameObject go) { Execute<IPointerDownHandler>(go, h => h.OnPointerDown(new PointerEventData())); }
 		public static void PointerUp(GameObject go) { Execute<IPointerUpHandler>(go, h => h.OnPointerUp(new PointerEventData())); }

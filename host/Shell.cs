@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The typed commands, one a line: load, run, click, down, up, tap, key, type, show, prefs, quit.
+/// </summary>
+public class Shell
+{
+	public const float Frame = 1f / 30f;
+	readonly TextWriter output;
+	public bool Quit { get; private set; }
+
+	public Shell(TextWriter output)
+	{
+		this.output = output;
+	}
+
+	public void Execute(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return;
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		output.WriteLine("> " + line.Trim());
+		try
+		{
+			Run(words[0].ToLowerInvariant(), arg);
+		}
+		catch (Exception e)
+		{
+			output.WriteLine("! " + e.Message);
+		}
+	}
+
+	void Run(string command, string arg)
+	{
+		switch (command)
+		{
+			case "load":
+				Engine.LoadScene(arg);
+				break;
+			case "run":
+				Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture), Frame);
+				output.WriteLine("time " + Time.time.ToString("F2") + " (" + Time.frameCount + " frames), scene " + Engine.SceneName);
+				break;
+			case "click":
+				Engine.Click(Find(arg));
+				Engine.Step(Frame);
+				break;
+			case "down":
+				Engine.PointerDown(Find(arg));
+				Engine.Step(Frame);
+				break;
+			case "up":
+				Engine.PointerUp(Find(arg));
+				Engine.Step(Frame);
+				break;
+			case "tap":
+				Engine.SetMouseButton(0, true);
+				Engine.Step(Frame);
+				Engine.SetMouseButton(0, false);
+				Engine.Step(Frame);
+				break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+				Engine.SetKey(key, true);
+				Engine.Step(Frame);
+				Engine.SetKey(key, false);
+				Engine.Step(Frame);
+				break;
+			case "type":
+				string[] parts = arg.Split(new[] { ' ' }, 2);
+				InputField field = Find(parts[0]).GetComponent<InputField>();
+				field.text = parts.Length > 1 ? parts[1] : "";
+				break;
+			case "show":
+				Show();
+				break;
+			case "prefs":
+				foreach (var p in PlayerPrefs.All.OrderBy(p => p.Key, StringComparer.Ordinal))
+					output.WriteLine(p.Key + " = " + p.Value);
+				break;
+			case "quit":
+			case "exit":
+				Quit = true;
+				break;
+			case "help":
+				output.WriteLine("load <scene> | run <seconds> | click <object name or path> | down <object> | up <object> | tap | key <KeyCode> | type <object> <text> | show | prefs | quit");
+				break;
+			default:
+				output.WriteLine("! unknown command " + command + " (help lists them)");
+				break;
+		}
+	}
+
+	/// <summary>
+	/// The newest active object with that name, or at that path of names from a root or from any object.
+	/// </summary>
+	public static GameObject Find(string nameOrPath)
+	{
+		GameObject found = null;
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			if (!go.activeInHierarchy) continue;
+			if (go.name == nameOrPath || (nameOrPath.Contains("/") && PathOf(go).EndsWith("/" + nameOrPath.TrimStart('/')) ) || PathOf(go) == nameOrPath)
+				found = go;
+		}
+		if (found == null) throw new ArgumentException("no active object " + nameOrPath);
+		return found;
+	}
+
+	public static string PathOf(GameObject go)
+	{
+		return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+	}
+
+	void Show()
+	{
+		output.WriteLine("scene " + Engine.SceneName + ", time " + Time.time.ToString("F2") + ", timeScale " + Time.timeScale);
+		UGUIManager ui = UGUIManager.Instance;
+		if (ui != null)
+		{
+			string open = string.Join(", ", Engine.AllObjects.Where(o => o.activeInHierarchy && o.GetComponent<BaseDialog>() != null).Select(o => o.name));
+			output.WriteLine("dialogs: " + (open.Length > 0 ? open : "none"));
+		}
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			Text t = go.GetComponent<Text>();
+			if (t != null && t.isActiveAndEnabled && t.text.Length > 0)
+				output.WriteLine("text " + PathOf(go) + ": " + t.text.Replace("\n", "\\n"));
+		}
+		PlayerState player = PlayerState.instances;
+		if (player != null && player.gameObject.activeInHierarchy)
+		{
+			output.WriteLine("player " + player.name + " at " + player.transform.position + ", mode " + player.mode + ", state " + player.state);
+		}
+	}
+}
