@@ -186,7 +186,7 @@ namespace DG.Tweening
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return Make(target, duration, target.rotation, Quaternion.Euler(endValue), q => target.rotation = q, Quaternion.SlerpUnclamped);
+            return Make(target, duration, target.rotation, Quaternion.Euler(endValue), q => target.rotation = q, Quaternion.Slerp);
         }
 
         // Swings towards punch and back, vibrato half-swings shrinking to nothing; elasticity (0..1)
