@@ -2,8 +2,9 @@
 // the calls its scripts make; only those members exist.
 // It does: tweens of a Transform's position / local position (whole or one axis), uniform scale and
 // rotation (shortest way), punch and shake rotation (a plain decaying oscillation that ends at the
-// start angles), and the alpha of a CanvasGroup or a Graphic (Image, Text). Each tween is run by a
-// hidden runner object (created when needed, kept across scene loads) whose Update advances every
+// start angles), and the alpha of a CanvasGroup or a Graphic (Image, Text). Tweens are run by a
+// runner object "[DOTween]" (created when needed, kept across scene loads, made anew if it was
+// destroyed; the engine stand-in has no hide flags, so it is listed) whose Update advances every
 // live tween by Time.deltaTime, or Time.unscaledDeltaTime after SetUpdate(true). Eases are the
 // Ease values the scripts use or an AnimationCurve (Evaluate over 0..1); the default is OutQuad.
 // SetLoops (Restart, Yoyo, -1 = endless), From(), SetAutoKill and OnComplete (once, after the last
