@@ -30,9 +30,9 @@ public class FamilyGiftBagDialog : BaseDialog {
 	
 
 	public void BuyGiftBag(){
-		// Billing is skipped when the stored purchase flag equals 1, so a bought pack is not
+		// Billing is skipped when the stored purchase flag is "true", so a bought pack is not
 		// charged again.
-		if(PlayerPrefs.GetInt( "com.alvara.manuganu2.item8" )!=1){
+		if(PlayerPrefs.GetString( "com.alvara.manuganu2.item8" )!="true"){
             UnityHelper.Unity_Billing("com.alvara.manuganu2.item8");
 		}
 	}
