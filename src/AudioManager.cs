@@ -69,6 +69,10 @@ public class AudioManager : UnitySingleton<AudioManager>
 		{
 			musicSource.Play();
 		}
+		else
+		{
+			musicSource.Stop();
+		}
 		return musicSource;
 	}
 
