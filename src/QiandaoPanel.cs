@@ -149,6 +149,7 @@ public class QiandaoPanel : BaseDialog
             RedPoint.instance.CloseRedPoint();
             Light.SetActive(false);
             IssueReward(int.Parse(PlayerPrefs.GetString("QianDaoDay")));
+            SignInButton.SuccessSignIn();
             QiandaoChenggong.SetActive(true);
             // The short delay lets the success popup open before today's button is disabled.
             Invoke("CloseButton", 0.3f);
