@@ -70,6 +70,8 @@ public class PlayerMotor : MonoBehaviour
 	private int _climbDirection;
 	private bool _wasGrounded;
 	private bool _controlDisabled;
+	private bool _startTap;
+	private bool _reverseAfterClimb;
 	private PlayerState.CharacterState _lastState;
 
 	private void Awake()
@@ -90,6 +92,7 @@ public class PlayerMotor : MonoBehaviour
 	private void OnEnable()
 	{
 		GameManager.OnResetCharacter += Reset;
+		GameManager.OnStartToRun += StartToRun;
 		MutePlayerControl.OnDisableControl += DisableControl;
 		ReverseDirectionTrigger.OnReverseDirection += TurnAround;
 		HorizontalModeAutoTrigger.OnHorizontalMode += HorizontalAutoMode;
@@ -102,6 +105,7 @@ public class PlayerMotor : MonoBehaviour
 	private void OnDisable()
 	{
 		GameManager.OnResetCharacter -= Reset;
+		GameManager.OnStartToRun -= StartToRun;
 		MutePlayerControl.OnDisableControl -= DisableControl;
 		ReverseDirectionTrigger.OnReverseDirection -= TurnAround;
 		HorizontalModeAutoTrigger.OnHorizontalMode -= HorizontalAutoMode;
@@ -118,7 +122,9 @@ public class PlayerMotor : MonoBehaviour
 		if (dt <= 0) {
 			return;
 		}
-		bool tap = Input.GetMouseButtonDown(0) && !_controlDisabled;
+		// The tap that starts the run does not also jump.
+		bool tap = Input.GetMouseButtonDown(0) && !_controlDisabled && !_startTap;
+		_startTap = false;
 		bool grounded = controller.isGrounded;
 		float forward = 0f;
 		Vector3 sideways = Vector3.zero;
@@ -132,6 +138,10 @@ public class PlayerMotor : MonoBehaviour
 			_playerSFX.RollSFX();
 		}
 		_playerState.UpdateState();
+		if (_reverseAfterClimb) {
+			_reverseAfterClimb = false;
+			ReverseDirection();
+		}
 
 		switch (_playerState.mode) {
 		case PlayerState.CharacterMode.Horizontal:
@@ -351,10 +361,10 @@ public class PlayerMotor : MonoBehaviour
 
 	private void HorizontalAutoMode(bool reverseDirection)
 	{
+		// Turned a frame later, so the mesh first leaves the wall by the old direction whatever
+		// order the handlers of this event run in.
 		_vSpeed = 0f;
-		if (reverseDirection) {
-			rotDirection = -rotDirection;
-		}
+		_reverseAfterClimb = reverseDirection;
 	}
 
 	private void Swim(bool canSwim)
@@ -382,6 +392,11 @@ public class PlayerMotor : MonoBehaviour
 	private void ZPadJumpEnd(Vector3 position)
 	{
 		_zJumpSpeed = 0f;
+	}
+
+	private void StartToRun()
+	{
+		_startTap = true;
 	}
 
 	private void DisableControl()
