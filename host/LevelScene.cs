@@ -7,11 +7,11 @@ using B = Build;
 /// Level_1..Level_40: one course for every level, built in code as the scene files would hold it.
 /// The player runs along +x on ground whose top is y = 0 and meets, in this order: pick-ups, a jump
 /// pad, a slide, a fireball and its watchers, the obelisk, a portal, a breakable bridge over a death
-/// pit, the checkpoint, a rolling ball (the one obstacle that needs a tap), a second bridge, a Z jump
-/// pad, a pad that ends in a breakable wall, fly mode, a wall to climb, a hanging wall to wall-jump
-/// from, swim mode, and the end pads. A bridge breaks only when landed on from a jump, so the run
-/// falls into its pit only when the player jumps onto it. The last level of each world adds that
-/// world's boss beside the track.
+/// pit, the checkpoint, a rolling ball (the one obstacle that waits for a tap), a wall that the roll
+/// after that jump breaks, a second bridge, a Z jump pad, fly mode, a wall to climb, a hanging wall to
+/// wall-jump from, swim mode, and the end pads. A bridge breaks only when landed on from a jump, so
+/// the run falls into its pit only when the player jumps onto it. The last level of each world adds
+/// that world's boss beside the track.
 /// </summary>
 public static class LevelScene
 {
@@ -129,7 +129,7 @@ public static class LevelScene
 		Decor(95);
 		Portal(105);
 		Bridge("Bridge_1", 115);
-		CheckPoint(140, world);
+		CheckPoint(140);
 		RollingBall(160, world);
 		BreakWall(176);
 		Bridge("Bridge_2", 195);
@@ -151,10 +151,8 @@ public static class LevelScene
 
 	static GameObject Solid(string name, Transform parent, Vector3 position, Vector3 size)
 	{
-		GameObject go = B.Obj(name, parent, position);
+		GameObject go = Mesh(name, parent, position);
 		go.transform.localScale = size;
-		go.AddComponent<MeshFilter>();
-		go.AddComponent<MeshRenderer>();
 		B.Box(go, Vector3.one, false);
 		return go;
 	}
@@ -196,11 +194,7 @@ public static class LevelScene
 	{
 		GameObject group = B.Obj(name + "Group", null, new Vector3(x, 0, 0));
 		Mesh("_Mushroom", group.transform, new Vector3(0, 0.25f, 0));
-		GameObject pad = B.Obj(name, group.transform, new Vector3(0, 0.5f, 0));
-		pad.layer = TriggerLayer;
-		B.Box(pad, new Vector3(1, 1, 2), true);
-		pad.AddComponent<MushroomAnimation>();
-		return pad;
+		return Trigger<MushroomAnimation>(name, group.transform, new Vector3(0, 0.5f, 0), new Vector3(1, 1, 2)).gameObject;
 	}
 
 	static void JumpPad(string name, float x, float vSpeed, float hSpeed)
@@ -277,7 +271,7 @@ public static class LevelScene
 		Trigger<DeathTrigger>("DeathPit", group.transform, new Vector3(0, -7, 0), new Vector3(12, 2, 6));
 	}
 
-	static void CheckPoint(float x, int world)
+	static void CheckPoint(float x)
 	{
 		CheckPointTrigger check = Trigger<CheckPointTrigger>("CheckPoint", null, new Vector3(x, 1.1f, 0), new Vector3(2, 8, 2));
 		Transform t = check.transform;
@@ -450,6 +444,7 @@ public static class LevelScene
 
 		GameObject boss = B.Obj("Boss", group.transform, new Vector3(startX, 2, BossZ));
 		boss.tag = "Boss";
+		boss.layer = TriggerLayer;
 		B.Box(boss, new Vector3(3, 3, 3), true);
 		Rigidbody body = boss.AddComponent<Rigidbody>();
 		body.isKinematic = true;
