@@ -27,6 +27,7 @@ public class Shell
 		try
 		{
 			Run(words[0].ToLowerInvariant(), arg);
+			if (Application.isQuitting) Quit = true;
 		}
 		catch (Exception e)
 		{
@@ -56,6 +57,9 @@ public class Shell
 			case "up":
 				Engine.PointerUp(Find(arg));
 				Engine.Step(Frame);
+				break;
+			case "swipe":
+				Swipe(arg == "left" ? -300 : 300);
 				break;
 			case "tap":
 				Engine.SetMouseButton(0, true);
@@ -87,7 +91,7 @@ public class Shell
 				Quit = true;
 				break;
 			case "help":
-				output.WriteLine("load <scene> | run <seconds> | click <object name or path> | down <object> | up <object> | tap | key <KeyCode> | type <object> <text> | show | prefs | quit");
+				output.WriteLine("load <scene> | run <seconds> | click <object name or path> | down <object> | up <object> | tap | swipe left|right | key <KeyCode> | type <object> <text> | show | prefs | quit");
 				break;
 			default:
 				output.WriteLine("! unknown command " + command + " (help lists them)");
@@ -116,6 +120,20 @@ public class Shell
 		return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 	}
 
+	/// <summary>
+	/// A drag across the middle of the screen by dx pixels.
+	/// </summary>
+	static void Swipe(float dx)
+	{
+		Vector3 middle = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+		Engine.SetMousePosition(middle - new Vector3(dx / 2, 0, 0));
+		Engine.SetMouseButton(0, true);
+		Engine.Step(Frame);
+		Engine.SetMousePosition(middle + new Vector3(dx / 2, 0, 0));
+		Engine.SetMouseButton(0, false);
+		Engine.Step(Frame);
+	}
+
 	void Show()
 	{
 		output.WriteLine("scene " + Engine.SceneName + ", time " + Time.time.ToString("F2") + ", timeScale " + Time.timeScale);
@@ -131,6 +149,8 @@ public class Shell
 			if (t != null && t.isActiveAndEnabled && t.text.Length > 0)
 				output.WriteLine("text " + PathOf(go) + ": " + t.text.Replace("\n", "\\n"));
 		}
+		string buttons = string.Join(", ", Engine.AllObjects.Where(o => o.activeInHierarchy && o.GetComponent<UnityEngine.EventSystems.IPointerClickHandler>() != null).Select(o => o.name).Distinct());
+		output.WriteLine("buttons: " + buttons);
 		PlayerState player = PlayerState.instances;
 		if (player != null && player.gameObject.activeInHierarchy)
 		{

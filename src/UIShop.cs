@@ -75,7 +75,7 @@ public class UIShop : MonoBehaviour {
     }
     // Update is called once per frame
     void Update () {
-     
+        PCInput();
     }
 
 

@@ -80,6 +80,7 @@ namespace UnityEngine
 			Time.Advance(dt);
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.started && b.enabled && b.awoken && b.go.Live) { b.started = true; b.Message("Start"); }
+			Renderer.UpdateVisibility();
 			Physics.Simulate();
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.started && b.enabled && b.go.Live) b.Message("Update");

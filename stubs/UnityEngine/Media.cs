@@ -39,7 +39,22 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return material; } set { _material = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, lossy()); } }
 		Vector3 lossy() { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+		[NotCopied] bool seen;
+		public bool isVisible { get { return seen; } }
+
+		/// <summary>Once a frame: a renderer counts as seen while it is enabled on a live object (no
+		/// camera culls it); a change sends OnBecameVisible or OnBecameInvisible to its object.</summary>
+		internal static void UpdateVisibility()
+		{
+			foreach (GameObject go in Engine.AllObjects)
+				foreach (Renderer r in go.GetComponents<Renderer>())
+				{
+					bool now = r.enabled && go.Live;
+					if (now == r.seen) continue;
+					r.seen = now;
+					go.SendMessage(now ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+				}
+		}
 	}
 	public partial class MeshRenderer : Renderer { }
 	public partial class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
