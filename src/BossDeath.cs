@@ -27,7 +27,7 @@ public class BossDeath : MonoBehaviour {
 
     void EndOfPath()
     {
-
+        DisableMesh();
     }
 
     void Reset()
