@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays the game as the host joins it: the host's scenes, a fresh engine, PlayerPrefs in
+/// a file of its own, the game's and the platform's static state as at start, and one stand-in
+/// game server on a free port of 127.0.0.1 for the whole run.
+/// </summary>
+public abstract class Play : IDisposable
+{
+	static readonly GameServer.Server server;
+	static readonly List<KeyValuePair<FieldInfo, object>> statics = new List<KeyValuePair<FieldInfo, object>>();
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+	protected readonly StringWriter output = new StringWriter();
+	protected readonly Shell shell;
+
+	static Play()
+	{
+		server = GameServer.Server.Start(0);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
+		foreach (Assembly a in new[] { typeof(GameManager).Assembly, typeof(PhonePlatform.Device).Assembly })
+			foreach (Type t in a.GetTypes().Where(t => !t.ContainsGenericParameters))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) statics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+	}
+
+	protected Play()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
+		foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, s.Value);
+		PhonePlatform.Services.Calls.Clear();
+		Engine.Reset();
+		Scenes.RegisterAll();
+		shell = new Shell(output);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		File.Delete(prefs);
+	}
+
+	/// <summary>Typed commands, as a player gives them to the host.</summary>
+	protected void Do(params string[] commands)
+	{
+		foreach (string c in commands) shell.Execute(c);
+	}
+
+	/// <summary>What the host's show command prints now.</summary>
+	protected string Show()
+	{
+		StringWriter w = new StringWriter();
+		new Shell(w).Execute("show");
+		return w.ToString();
+	}
+
+	protected static bool Active(string name)
+	{
+		return Engine.AllObjects.Any(o => o.name == name && o.activeInHierarchy);
+	}
+
+	protected static List<string> Calls { get { return PhonePlatform.Services.Calls; } }
+}
