@@ -34,11 +34,8 @@ namespace UnityEngine
 		public static string SceneName { get { return loadedScene; } }
 
 		internal static void Register(GameObject go) { objects.Add(go); }
-		internal static void RootChanged(GameObject go) { }
-		internal static int RootIndex(GameObject go) { return Roots.ToList().IndexOf(go); }
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = new KeyValuePair<string, Action>(name, build); }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>A prefab: an object outside the scene that gets no messages, survives loads and is copied by Instantiate.</summary>
 		public static GameObject CreatePrefab(string name)

@@ -21,7 +21,6 @@ namespace UnityEngine
 	public partial class Texture : Object { }
 	public partial class Texture2D : Texture { }
 	public partial class Sprite : Object { }
-	public partial class Font : Object { }
 	public partial class Mesh : Object { }
 
 	public partial class Renderer : Component
@@ -36,11 +35,9 @@ namespace UnityEngine
 			get { return _material ?? (_material = new Material { name = name + " (Instance)" }); }
 			set { _material = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { _material = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, lossy()); } }
 		Vector3 lossy() { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
 		[NotCopied] bool seen;
-		public bool isVisible { get { return seen; } }
 
 		/// <summary>Once a frame: a renderer counts as seen while it is enabled on a live object (no
 		/// camera culls it); a change sends OnBecameVisible or OnBecameInvisible to its object.</summary>
@@ -58,17 +55,13 @@ namespace UnityEngine
 	}
 	public partial class MeshRenderer : Renderer { }
 	public partial class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public partial class LineRenderer : Renderer { }
-	public partial class TrailRenderer : Renderer { public float time = 5f; }
 	public partial class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
 	public partial class Camera : Behaviour
 	{
 		static Camera _main;
 		public int cullingMask = -1;
-		public float fieldOfView = 60f, orthographicSize = 5f;
-		public bool orthographic;
-		public Color backgroundColor;
+		public float fieldOfView = 60f;
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
 		{
@@ -99,8 +92,6 @@ namespace UnityEngine
 		public float orthoGraphicSize { get { return orthographicSize; } set { orthographicSize = value; } }
 	}
 
-	public partial class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
-
 	public partial class GUIText : Behaviour { public string text = ""; }
 
 	public partial class AudioClip : Object
@@ -110,17 +101,11 @@ namespace UnityEngine
 		public static AudioClip Create(string name, float length) { return new AudioClip { name = name, length = length }; }
 	}
 
-	public partial class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
-
 	public partial class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, minDistance = 1f, maxDistance = 500f, spatialBlend;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, mute;
 		[NotCopied] float played;
 		[NotCopied] bool playing, paused;
 
@@ -137,8 +122,6 @@ namespace UnityEngine
 			paused = false;
 			if (playing && !playingNow.Contains(this)) playingNow.Add(this);
 		}
-		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public void Stop() { playing = false; paused = false; playingNow.Remove(this); }
 		public void Pause() { paused = true; }
 		public void UnPause() { paused = false; }
@@ -155,7 +138,6 @@ namespace UnityEngine
 	}
 
 	public enum QueueMode { CompleteOthers, PlayNow }
-	public enum PlayMode { StopSameLayer, StopAll }
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public partial class AnimationClip : Object
@@ -179,7 +161,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public AnimationClip[] clips = new AnimationClip[0];
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		[NotCopied] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		[NotCopied] readonly Queue<string> queued = new Queue<string>();
@@ -202,8 +183,7 @@ namespace UnityEngine
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
 		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-		public bool Play(string name, PlayMode mode)
+		public bool Play(string name)
 		{
 			foreach (AnimationState o in states.Values) o.enabled = false;
 			queued.Clear();
@@ -216,18 +196,15 @@ namespace UnityEngine
 		}
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
 		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue)
 		{
 			if (queue == QueueMode.PlayNow || !isPlaying) Play(name);
 			else queued.Enqueue(name);
 			return State(name);
 		}
-		public AnimationState PlayQueued(string name, QueueMode queue) { return CrossFadeQueued(name, 0, queue); }
 		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } queued.Clear(); }
 		public void Stop(string name) { AnimationState s; if (states.TryGetValue(name, out s)) s.enabled = false; }
 		public void Sample() { }
-		public void AddClip(AnimationClip c, string name) { c.name = name; clips = clips.Concat(new[] { c }).ToArray(); }
 		public System.Collections.IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 
 		void Advance(float dt)
@@ -254,15 +231,13 @@ namespace UnityEngine
 	/// <summary>Emits nothing; it is alive while playing and for its duration after a Stop.</summary>
 	public partial class ParticleSystem : Component
 	{
-		public bool enableEmission = true, loop = true, playOnAwake = true;
-		public float emissionRate = 10f, startSize = 1f, startLifetime = 1f, duration = 1f, startSpeed = 1f;
+		public bool enableEmission = true, loop = true;
+		public float emissionRate = 10f, startSize = 1f, startLifetime = 1f, duration = 1f;
 		public int maxParticles = 1000;
-		public Color startColor = Color.white;
 		[NotCopied] bool playing;
 		[NotCopied] float aliveUntil;
 
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing; } }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren)
 		{
@@ -280,7 +255,6 @@ namespace UnityEngine
 		public void Pause() { playing = false; }
 		public void Clear() { Clear(true); }
 		public void Clear(bool withChildren) { aliveUntil = Time.time; }
-		public void Emit(int count) { aliveUntil = Math.Max(aliveUntil, Time.time + startLifetime); }
 		public bool IsAlive() { return IsAlive(true); }
 		public bool IsAlive(bool withChildren)
 		{

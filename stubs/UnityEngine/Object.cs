@@ -34,7 +34,6 @@ namespace UnityEngine
 		{
 			if (obj) Engine.QueueDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -51,15 +50,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> all = new List<Object>();
-			foreach (GameObject go in Engine.AllObjects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c)) all.Add(c);
-			return all.ToArray();
-		}
 
 		public static Object Instantiate(Object original) { return Clone(original, null, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation, null); }

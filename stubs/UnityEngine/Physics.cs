@@ -12,8 +12,6 @@ namespace UnityEngine
 	[Flags]
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public partial struct LayerMask
 	{
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "JumpingWall" };
@@ -21,7 +19,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
 
 	public partial struct RaycastHit
@@ -103,8 +100,6 @@ namespace UnityEngine
 		}
 	}
 
-	public partial class MeshCollider : Collider { }
-
 	public partial class CharacterController : Collider
 	{
 		public Vector3 center;
@@ -169,11 +164,6 @@ namespace UnityEngine
 		public float mass = 1f, drag, angularDrag;
 		public bool useGravity = true, isKinematic;
 		public Vector3 velocity;
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / (mode == ForceMode.Impulse ? mass : 1) : force / mass * Time.deltaTime;
-		}
 		/// <summary>A push away from the explosion that fades to nothing at its radius.</summary>
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
 		{

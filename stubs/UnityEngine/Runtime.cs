@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		/// <summary>Real time as the host runs it: the sum of the frames' unscaled durations.</summary>
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
@@ -27,13 +26,12 @@ namespace UnityEngine
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 
 		internal static void Reset()
 		{
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0;
+			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0;
 			frameCount = 0;
 			timeScale = 1f;
 		}
@@ -87,7 +85,6 @@ namespace UnityEngine
 	{
 		public static Color fogColor;
 		public static float fogStartDistance, fogEndDistance;
-		public static bool fog;
 	}
 
 	public enum KeyCode
@@ -108,15 +105,9 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
 		public static Vector3 mousePosition;
 
-		public static bool GetMouseButton(int b) { return buttons[b]; }
 		public static bool GetMouseButtonDown(int b) { return buttons[b] && !wasDown[b]; }
 		public static bool GetMouseButtonUp(int b) { return !buttons[b] && wasDown[b]; }
-		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return keys.Contains(k) && !keysBefore.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return !keys.Contains(k) && keysBefore.Contains(k); }
-		public static bool anyKeyDown { get { return GetMouseButtonDown(0) || keys.Overlaps(Diff()); } }
-		public static int touchCount { get { return buttons[0] ? 1 : 0; } }
-		static HashSet<KeyCode> Diff() { HashSet<KeyCode> d = new HashSet<KeyCode>(keys); d.ExceptWith(keysBefore); return d; }
 
 		internal static void EndFrame()
 		{
@@ -165,8 +156,7 @@ namespace UnityEngine
 				foreach (JsonProperty p in doc.RootElement.EnumerateObject())
 				{
 					if (p.Value.ValueKind == JsonValueKind.String) values[p.Name] = p.Value.GetString();
-					else if (p.Value.TryGetInt32(out int i)) values[p.Name] = i;
-					else values[p.Name] = p.Value.GetSingle();
+					else values[p.Name] = p.Value.GetInt32();
 				}
 		}
 
@@ -181,7 +171,6 @@ namespace UnityEngine
 
 		static void Set(string key, object value) { Values[key] = value; dirty = true; }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -189,12 +178,6 @@ namespace UnityEngine
 		{
 			object v;
 			return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-		}
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
 		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
@@ -214,7 +197,6 @@ namespace UnityEngine
 	public partial class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	/// <summary>Reads src/Resources as copied beside the program: a text file loads as a TextAsset,
@@ -253,7 +235,6 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public string text { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return task.IsCompleted; } }
 
 		public WWW(string url)
 		{

@@ -44,8 +44,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
 		public List<PersistentCall> persistentCalls = new List<PersistentCall>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
 			foreach (PersistentCall p in persistentCalls.ToArray())
@@ -71,7 +69,6 @@ namespace UnityEngine.EventSystems
 	public partial class PointerEventData
 	{
 		public Vector2 position;
-		public GameObject pointerPress;
 	}
 }
 
@@ -90,33 +87,24 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
 	public partial class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
-
-	public partial class RawImage : Graphic { public Texture texture; }
 
 	public partial class Text : Graphic
 	{
 		public string text = "";
 		public int fontSize = 14;
-		public Font font;
-	}
-
-	public partial class Selectable : Behaviour
-	{
-		public bool interactable = true;
 	}
 
 	/// <summary>A click reaches onClick while the button is enabled and interactable.</summary>
-	public partial class Button : Selectable, IPointerClickHandler
+	public partial class Button : Behaviour, IPointerClickHandler
 	{
+		public bool interactable = true;
 		[Serializable] public partial class ButtonClickedEvent : Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 		public void OnPointerClick(PointerEventData eventData)
@@ -125,13 +113,12 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public partial class InputField : Selectable
+	public partial class InputField : Behaviour
 	{
 		public string text = "";
-		public Text textComponent;
 	}
 
-	public partial class Scrollbar : Selectable
+	public partial class Scrollbar : Behaviour
 	{
 		public float value, size = 1f;
 	}
