@@ -107,6 +107,7 @@ namespace UnityEngine
 			pendingScene = null;
 			loadedScene = "";
 			Exceptions.Clear();
+			Application.isQuitting = false;
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reload();

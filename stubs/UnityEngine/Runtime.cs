@@ -43,7 +43,7 @@ namespace UnityEngine
 		/// <summary>Loads the scene registered under that name (any case) at the end of the frame.</summary>
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
-		public static bool isQuitting { get; private set; }
+		public static bool isQuitting { get; internal set; }
 		public static void Quit()
 		{
 			isQuitting = true;
