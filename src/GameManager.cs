@@ -173,12 +173,12 @@ public class GameManager : UnitySingleton<GameManager>
 	}
 
 	/// <summary>
-	/// Stamina: demo levels are free, any other level costs one "VitValue" (15 at first) and turns on
+	/// Stamina: demo levels (and the menu after the last level) are free, any other level costs one "VitValue" (15 at first) and turns on
 	/// the stamina guide. True means too little is left: the buy dialog opens and the caller stops.
 	/// </summary>
 	public bool TryConsumeVit(int levelId)
 	{
-		if (isDemoLevel(levelId))
+		if (isDemoLevel(levelId) || levelId > 40)
 			return false;
 		if (PlayerPrefs.GetInt("isOpenVitGuide", 0) == 0)
 			PlayerPrefs.SetInt("isOpenVitGuide", 1);
@@ -223,6 +223,6 @@ public class GameManager : UnitySingleton<GameManager>
 
 	public void LoadNextLevel()
 	{
-		Application.LoadLevel(levelId < 40 ? "Level_" + (levelId + 1) : "TheEnd");
+		Application.LoadLevel(levelId < 40 ? "Level_" + (levelId + 1) : "MainMenu_0");
 	}
 }

@@ -52,12 +52,12 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			KeyValuePair<string, Action> scene;
+			pendingScene = null;
 			if (!scenes.TryGetValue(name, out scene))
 			{
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
-			pendingScene = null;
 			foreach (GameObject go in Roots.ToArray())
 				if (!go.keepOnLoad) DestroyNow(go);
 			toDestroy.Clear();

@@ -83,10 +83,11 @@ public class LevelRuleTests : LevelPlay
 	}
 
 	[Fact]
-	public void AfterTheLastLevelNextLeavesForTheEnd()
+	public void AfterTheLastLevelNextReturnsToTheMenuAndCostsNoStamina()
 	{
 		ToTheBall("Level_40");
 		Do("tap", "run 27", "click NextLevelButton", "run 1");
-		Assert.Equal("TheEnd", Engine.SceneName);
+		Assert.Equal("MainMenu_0", Engine.SceneName);
+		Assert.Equal(15, PlayerPrefs.GetInt("VitValue", 15));
 	}
 }

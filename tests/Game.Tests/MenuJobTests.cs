@@ -8,20 +8,13 @@ using Xunit;
 /// <summary>
 /// The main menu as a player meets it: the boot scene, then MainMenu_0 after its fetches, with the
 /// daily sign-in panel it opens closed. Each test is a device of its own on the shared server, so
-/// no sign-in of another test is seen. A typed command that fails or a script that throws fails the test.
+/// no sign-in of another test is seen.
 /// </summary>
 public abstract class MenuPlay : Play
 {
 	protected MenuPlay()
 	{
 		PhonePlatform.Device.Identifier = "menu-" + Guid.NewGuid();
-	}
-
-	protected new void Do(params string[] commands)
-	{
-		base.Do(commands);
-		Assert.DoesNotContain("\n! ", output.ToString());
-		Assert.Empty(Engine.Exceptions);
 	}
 
 	protected void Menu()

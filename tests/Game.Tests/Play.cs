@@ -47,10 +47,13 @@ public abstract class Play : IDisposable
 		File.Delete(prefs);
 	}
 
-	/// <summary>Typed commands, as a player gives them to the host.</summary>
+	/// <summary>Typed commands, as a player gives them to the host; a command the host refuses or a
+	/// script that throws fails the test.</summary>
 	protected void Do(params string[] commands)
 	{
 		foreach (string c in commands) shell.Execute(c);
+		Assert.DoesNotContain("\n! ", output.ToString());
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	/// <summary>What the host's show command prints now.</summary>
