@@ -80,7 +80,7 @@ public class UIShop : MonoBehaviour {
 
 
     /// <summary>
-    /// A horizontal drag of at least 10 pixels moves one page. Indexes of 2 and -1 are pulled back
+    /// A horizontal drag of at least 10 pixels moves one page. Indexes of 2 or more and -1 are pulled back
     /// without opening a page.
     /// </summary>
     void PCInput() {
@@ -102,8 +102,8 @@ public class UIShop : MonoBehaviour {
                 }
                 if (startScreenPos.x > endScreenPos.x) {
                     scrollIndex += 1;
-                    if (scrollIndex == 2) {
-                        scrollIndex = 1;
+                    if (scrollIndex >= 2) {
+                        scrollIndex -= 1;
                         return;
                     }
                     leftOrRight = true;

@@ -19,6 +19,16 @@ public class MenuRuleTests : MenuPlay
 	}
 
 	[Fact]
+	public void ASwipePastTheShopsLastPageKeepsThatPage()
+	{
+		Menu();
+		Do("click Shop", "run 1", "swipe left", "run 1");
+		Assert.Contains("ShopPageNew(Clone)/NewPalyer/Title", Show());
+		Do("swipe right", "run 1");
+		Assert.Contains("ShopPage1(Clone)/Family/Title", Show());
+	}
+
+	[Fact]
 	public void StarTargetsComeFromTheSavedServerTableElseTheBuiltInOneAndAreZeroWithTheChangWanPack()
 	{
 		PhonePlatform.Device.NetworkAvailable = false;
