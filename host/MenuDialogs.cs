@@ -30,7 +30,9 @@ public static class MenuDialogs
 		prefabs.Add(Mask());
 		prefabs.Add(Qiandao());
 		prefabs.Add(RandomPackage());
-		prefabs.Add(FamilyGift());
+		prefabs.Add(Purchase<FamilyGiftBagDialog>(Type.FamilyGiftBagDialog, "BuyGiftBag", "CloseSelf"));
+		prefabs.Add(Purchase<ShopBuyPanel>(Type.ShopBuyPanel, "Buy", "CloseSelf"));
+		prefabs.Add(Purchase<RoleSkinDialog>(Type.RoleSkinDialog, "Buy", "DestoryObj"));
 		prefabs.Add(Phone());
 	}
 
@@ -388,12 +390,13 @@ public static class MenuDialogs
 		return bag.gameObject;
 	}
 
-	static GameObject FamilyGift()
+	/// <summary>A purchase dialog: Buy bills its product, Close closes it.</summary>
+	static GameObject Purchase<T>(Type type, string buy, string close) where T : BaseDialog
 	{
-		FamilyGiftBagDialog bag = Dialog<FamilyGiftBagDialog>(Type.FamilyGiftBagDialog);
-		Btn(bag.transform, "Buy", bag, "BuyGiftBag");
-		Btn(bag.transform, "Close", bag, "CloseSelf");
-		return bag.gameObject;
+		T dialog = Dialog<T>(type);
+		Btn(dialog.transform, "Buy", dialog, buy);
+		Btn(dialog.transform, "Close", dialog, close);
+		return dialog.gameObject;
 	}
 
 	static GameObject Phone()

@@ -126,15 +126,15 @@ public class UnityHelper
 		{
 		case PayPoint + "item1":
 			AddCoins(7500);
-			Raise(OnBuyBlueCoinsCharacterSuccess);
+			CoinPackBought();
 			break;
 		case PayPoint + "item2":
 			AddCoins(16000);
-			Raise(OnBuyBlueCoinsCharacterSuccess);
+			CoinPackBought();
 			break;
 		case PayPoint + "item17":
 			AddCoins(2500);
-			Raise(OnBuyBlueCoinsCharacterSuccess);
+			CoinPackBought();
 			break;
 		case PayPoint + "item3":
 			// The level scene is named "Level_<n>", the altar key "SingleLevelAltar_Level_<n>".
@@ -183,12 +183,31 @@ public class UnityHelper
 			PlayerPrefs.SetString(productId, "1");
 			AddCoins(2000);
 			break;
+		default:
+			// A gold skin, "<role pay point>.GoldSkin", is read as int 1 by RolesManager.CheckLockSkin.
+			if (productId.EndsWith(".GoldSkin"))
+			{
+				PlayerPrefs.SetInt(productId, 1);
+			}
+			break;
 		}
 	}
 
 	static void AddCoins(int count)
 	{
 		PlayerPrefs.SetInt("totalBlueCoins", PlayerPrefs.GetInt("totalBlueCoins") + count);
+	}
+
+	/// <summary>
+	/// A coin pack: the shop's coin total follows it where a menu is open.
+	/// </summary>
+	static void CoinPackBought()
+	{
+		Raise(OnBuyBlueCoinsCharacterSuccess);
+		if (UGUIManager.Instance != null)
+		{
+			UGUIManager.Instance.BlueCoinNumChange();
+		}
 	}
 
 	/// <summary>

@@ -84,6 +84,8 @@ public class MenuJobTests : MenuPlay
 		Do("click Skin", "run 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Player2CurrentSkin"));
 		Assert.Equal("Player2_Gold", GameObject.Find("RoleStage").GetComponentInChildren<PlayerModel>().characterMesh.material.name);
+		Do("click RoleSkinDialog(Clone)/Buy", "click RoleSkinDialog(Clone)/Close", "run 1");
+		Assert.Contains("billing com.alvara.manuganu2.item14.GoldSkin unpaid", Calls);
 
 		Do("click Role3", "run 0.1", "click Buy");
 		Assert.Contains("billing com.alvara.manuganu2.item9 unpaid", Calls);
@@ -106,6 +108,9 @@ public class MenuJobTests : MenuPlay
 		Do("click ChangWan/Buy", "click Family/Buy");
 		Assert.Equal(new[] { "billing com.alvara.manuganu2.item8 unpaid" }, Calls.Where(c => c.StartsWith("billing")));
 		Assert.Equal("", PlayerPrefs.GetString("com.alvara.manuganu2.item8"));
+		Do("click AddCoin", "click ShopBuyPanel(Clone)/Buy", "click ShopBuyPanel(Clone)/Close", "run 1", "click AddCoin");
+		Assert.Contains("billing com.alvara.manuganu2.item2 unpaid", Calls);
+		Assert.True(Active("ShopBuyPanel(Clone)"));
 	}
 
 	[Fact]

@@ -83,6 +83,21 @@ public class MenuRuleTests : MenuPlay
 	}
 
 	[Fact]
+	public void PaidBuyDialogsGrantTheirProductsTheShopTotalFollowsAndTheGoldSkinUnlocks()
+	{
+		PlayerPrefs.SetInt("com.alvara.manuganu2.item14", 1);
+		Menu();
+		Do("click Shop", "run 1", "click AddCoin");
+		PhonePlatform.Billing.AnswerNextPaymentAsPaidForTest();
+		Do("click ShopBuyPanel(Clone)/Buy");
+		Assert.Contains("ShopPanel(Clone)/Coins: 16000", Show());
+		Do("click ShopBuyPanel(Clone)/Close", "click ShopPanel(Clone)/Image(Back)", "run 1", "click Role2", "click Skin");
+		PhonePlatform.Billing.AnswerNextPaymentAsPaidForTest();
+		Do("click RoleSkinDialog(Clone)/Buy");
+		Assert.True(RolesManager._instance.CheckLockSkin(RolesManager.EnumRoleSkinType.GoldSkin));
+	}
+
+	[Fact]
 	public void ARoleShortOfCoinsBillsTheCoinPackWhichAddsItsCoinsOnlyWhenPaid()
 	{
 		PlayerPrefs.SetInt("totalBlueCoins", 9000);
