@@ -25,7 +25,7 @@ public static class LevelScene
 		int world = (level - 1) / 10 + 1;
 
 		GameObject managers = B.Obj("GameManager");
-		managers.AddComponent<RolesManager>();
+		managers.AddComponent<RolesManager>().target = B.Obj("RoleStage");
 		managers.AddComponent<GameManager>();
 		managers.AddComponent<ItemManager>();
 		managers.AddComponent<AudioManager>();
@@ -61,8 +61,11 @@ public static class LevelScene
 
 	static void Hud(int level)
 	{
-		GameObject canvas = B.Ui("Canvas", null);
-		canvas.AddComponent<Canvas>();
+		GameObject guiCamera = B.Obj("GuiCamera");
+		guiCamera.tag = "GuiCamera";
+		Canvas canvas = B.Ui("Canvas", null).AddComponent<Canvas>();
+		canvas.renderMode = RenderMode.ScreenSpaceCamera;
+		canvas.worldCamera = guiCamera.AddComponent<Camera>();
 		GameObject hud = B.Ui("HUD", canvas.transform);
 		UIScoreMove move = hud.AddComponent<UIScoreMove>();
 

@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Blue stone pick-up: adds 1 (3 for a triple) to GameManager.blueStoneCount before raising
-/// OnCollectedBlueStone, so the counters read the new total. It counts once and stays hidden until
-/// the character is reset.
+/// OnCollectedBlueStone, so the counters read the new total. It counts once and stays hidden, a
+/// death included.
 /// </summary>
 public class BlueStoneCollect : MonoBehaviour
 {
@@ -13,16 +13,6 @@ public class BlueStoneCollect : MonoBehaviour
 	public bool tripleCollect;
 
 	private bool _collected;
-
-	private void OnEnable()
-	{
-		GameManager.OnResetCharacter += Reset;
-	}
-
-	private void OnDisable()
-	{
-		GameManager.OnResetCharacter -= Reset;
-	}
 
 	private void OnTriggerEnter(Collider col)
 	{
@@ -45,12 +35,6 @@ public class BlueStoneCollect : MonoBehaviour
 		if (OnCollectedBlueStone != null) {
 			OnCollectedBlueStone(tripleCollect);
 		}
-	}
-
-	private void Reset()
-	{
-		_collected = false;
-		Show(true);
 	}
 
 	/// <summary>

@@ -21,8 +21,8 @@ public class BubblesTrail : MonoBehaviour
 
 	void Start()
 	{
-		// Requires the spawner's Awake to have spawned the hero first; on the path that leaves
-		// inGamePlayerClone unset this throws.
+		// Requires the spawner's Awake to have spawned the hero first; a saved role that none of the
+		// spawner's characters is named after leaves inGamePlayerClone unset, and this throws.
 		_player = CharacterSpawner.instances.inGamePlayerClone.transform;
 	}
 	

@@ -137,7 +137,11 @@ public class PlayerMotor : MonoBehaviour
 			_playerState.RollToGround();
 			_playerSFX.RollSFX();
 		}
-		_playerState.UpdateState();
+		// A launch since the last move (a pad) leaves the ground only with this frame's move, so the
+		// ground of the last move does not end its state.
+		if (!grounded || _vSpeed <= 0) {
+			_playerState.UpdateState();
+		}
 		if (_reverseAfterClimb) {
 			_reverseAfterClimb = false;
 			ReverseDirection();
@@ -333,13 +337,13 @@ public class PlayerMotor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Arms a breakable: one ahead while rolling, one below while falling onto it.
+	/// Arms a breakable that is still whole: one ahead while rolling, one below while falling onto it.
 	/// </summary>
 	private void OnTriggerStay(Collider col)
 	{
 		BreakableObject breakable = col.GetComponent<BreakableObject>();
-		if ((breakable is HitForwardBreak && _hitForwardTimer > 0) ||
-			(breakable is HitDownBreak && !controller.isGrounded && controller.velocity.y < 0)) {
+		if (((breakable is HitForwardBreak && _hitForwardTimer > 0) ||
+			(breakable is HitDownBreak && !controller.isGrounded && controller.velocity.y < 0)) && breakable.boxCollider.enabled) {
 			breakable.canHit = true;
 		}
 	}

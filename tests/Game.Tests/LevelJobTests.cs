@@ -88,6 +88,7 @@ public class LevelJobTests : LevelPlay
 		Func<float, float, IEnumerable<Tuple<Vector3, Mode, State, int>>> along = (a, b) => seen.Where(s => s.Item1.x > a && s.Item1.x < b);
 
 		Assert.True(along(35, 50).Max(s => s.Item1.y) > 5); // the pad throws higher than a jump (2.5)
+		Assert.All(along(35, 40), s => Assert.Equal(State.PadJumping, s.Item3));
 		Assert.Contains(along(60, 75), s => s.Item3 == State.Sliding);
 		Assert.DoesNotContain(along(76, 150), s => s.Item3 == State.Sliding);
 		Assert.False(Shell.Find("BreakWall/Mesh").GetComponent<MeshRenderer>().enabled); // the roll broke it
@@ -105,9 +106,11 @@ public class LevelJobTests : LevelPlay
 	[Fact]
 	public void J7_PickupsCountOnTheHudMedallionsGrowThePlayerAndADeathLosesThem()
 	{
-		ToTheBall("Level_1");
+		Do("load Level_1", "run 1", "tap", "run 7.3", "tap"); // onto the first bridge, before the checkpoint
+		Until(() => Player.isDead);
+		Until(() => Player.state == State.Stopping); // from the start again, past the stones taken, to the ball
 		Transform body = Player.transform.Find("MeshTransform");
-		Assert.Equal("6", Text("BlueCoinCount")); // 1 + 1 + a triple + 1
+		Assert.Equal("6", Text("BlueCoinCount")); // 1 + 1 + a triple + 1, each once
 		Assert.Equal("2", Text("MedallionCount"));
 		Assert.Equal(1.4f, body.localScale.x, 3);
 
@@ -141,6 +144,8 @@ public class LevelJobTests : LevelPlay
 		Assert.Equal(3, Calls.Count(c => c.StartsWith("billing ") && c.EndsWith(" unpaid")));
 		Assert.True(Player.isDead);
 		Assert.Equal(0, UnitySingleton<GameManager>.Instance.lifeCount);
+		Do("click CloseButton", "click World1", "run 1");
+		Assert.True(Active("SelectGatePanel(Clone)"));
 	}
 
 	[Theory, InlineData(10), InlineData(20), InlineData(30), InlineData(40)]
