@@ -47,16 +47,13 @@ public class Shell
 				output.WriteLine("time " + Time.time.ToString("F2") + " (" + Time.frameCount + " frames), scene " + Engine.SceneName);
 				break;
 			case "click":
-				Engine.Click(Find(arg));
-				Engine.Step(Frame);
+				Pointer(Engine.Click, arg);
 				break;
 			case "down":
-				Engine.PointerDown(Find(arg));
-				Engine.Step(Frame);
+				Pointer(Engine.PointerDown, arg);
 				break;
 			case "up":
-				Engine.PointerUp(Find(arg));
-				Engine.Step(Frame);
+				Pointer(Engine.PointerUp, arg);
 				break;
 			case "swipe":
 				Swipe(arg == "left" ? -300 : 300);
@@ -118,6 +115,16 @@ public class Shell
 	public static string PathOf(GameObject go)
 	{
 		return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+	}
+
+	/// <summary>
+	/// One frame in which the event system sends that pointer event to the object, so the frame's
+	/// end carries out the destroys it causes.
+	/// </summary>
+	static void Pointer(Action<GameObject> send, string nameOrPath)
+	{
+		GameObject go = Find(nameOrPath);
+		Engine.Step(Frame, () => send(go));
 	}
 
 	/// <summary>

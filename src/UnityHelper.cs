@@ -83,9 +83,24 @@ public class UnityHelper
 	{
 		int scrolls, coins;
 		Services.RedeemCode(code, out scrolls, out coins);
-		if (ConvertCodeEvent != null)
+		// The platform's answer reaches the game on a later frame.
+		new GameObject("ConvertCodeAnswer").AddComponent<ConvertCodeAnswer>().result = scrolls + "|" + coins;
+	}
+
+	/// <summary>
+	/// Raises ConvertCodeEvent with the platform's answer in its first Update, then goes.
+	/// </summary>
+	class ConvertCodeAnswer : MonoBehaviour
+	{
+		public string result;
+
+		void Update()
 		{
-			ConvertCodeEvent(scrolls + "|" + coins);
+			if (ConvertCodeEvent != null)
+			{
+				ConvertCodeEvent(result);
+			}
+			Destroy(gameObject);
 		}
 	}
 

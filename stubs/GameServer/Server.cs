@@ -1,11 +1,13 @@
 // Stand-in for the game's HTTP server: answers the paths that GameConfig names (switches, level
 // star targets, province switch, daily sign-in, phone-number form, ad download tasks) with JSON of
-// the shape the scripts read. Sign-in days, phone numbers and ad task states are kept in memory
-// for one run, per user or device. It is not the real server: no accounts, no persistence, no
-// prizes, the ad list is one fixed entry, and the sign-in calendar is this machine's local date.
+// the shape the scripts read. Sign-in days, phone numbers and ad task states are kept per user or
+// device in a JSON file (path: environment variable GAME_SERVER_RECORDS, default GameServer.json),
+// so they survive a restart. It is not the real server: no accounts, no prizes, the ad list is one
+// fixed entry, and the sign-in calendar is this machine's local date.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -34,11 +36,18 @@ namespace GameServer
 			public int Streak;
 		}
 
+		class Records
+		{
+			public Dictionary<string, SignInRecord> SignIns = new Dictionary<string, SignInRecord>();
+			public HashSet<string> Mobiles = new HashSet<string>();
+			// Device -> awardable of each ad task ("0" not started, "2" claimable).
+			public Dictionary<string, string[]> AdTasks = new Dictionary<string, string[]>();
+		}
+
+		static readonly JsonSerializerOptions FileOptions = new JsonSerializerOptions { IncludeFields = true };
 		HttpListener listener;
-		readonly Dictionary<string, SignInRecord> signIns = new Dictionary<string, SignInRecord>();
-		readonly HashSet<string> mobiles = new HashSet<string>();
-		// Device -> awardable of each ad task ("0" not started, "2" claimable).
-		readonly Dictionary<string, string[]> adTasks = new Dictionary<string, string[]>();
+		string recordsPath;
+		Records records = new Records();
 
 		public int Port { get; private set; }
 		public string BaseUrl { get; private set; }
@@ -55,6 +64,11 @@ namespace GameServer
 			var server = new Server();
 			server.Port = port;
 			server.BaseUrl = "http://127.0.0.1:" + port + "/";
+			server.recordsPath = Environment.GetEnvironmentVariable("GAME_SERVER_RECORDS") ?? "GameServer.json";
+			if (File.Exists(server.recordsPath))
+			{
+				server.records = JsonSerializer.Deserialize<Records>(File.ReadAllText(server.recordsPath), FileOptions);
+			}
 			server.listener = new HttpListener();
 			server.listener.Prefixes.Add(server.BaseUrl);
 			server.listener.Start();
@@ -81,6 +95,7 @@ namespace GameServer
 					return;
 				}
 				object answer = Answer(ctx.Request.Url.AbsolutePath, ctx.Request.QueryString);
+				File.WriteAllText(recordsPath, JsonSerializer.Serialize(records, FileOptions));
 				ctx.Response.StatusCode = answer == null ? 404 : 200;
 				ctx.Response.ContentType = answer == null ? "text/plain" : "application/json; charset=utf-8";
 				byte[] body = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
@@ -134,7 +149,7 @@ namespace GameServer
 					}
 					if (valid)
 					{
-						mobiles.Add(mobile);
+						records.Mobiles.Add(mobile);
 					}
 					return new Dictionary<string, object> { { "err", valid ? "0" : "1" } };
 				case "/ads/tasks":
@@ -154,10 +169,10 @@ namespace GameServer
 		SignInRecord Record(string user)
 		{
 			SignInRecord r;
-			if (!signIns.TryGetValue(user, out r))
+			if (!records.SignIns.TryGetValue(user, out r))
 			{
 				r = new SignInRecord();
-				signIns[user] = r;
+				records.SignIns[user] = r;
 			}
 			return r;
 		}
@@ -189,14 +204,14 @@ namespace GameServer
 		string[] Tasks(string device)
 		{
 			string[] states;
-			if (!adTasks.TryGetValue(device, out states))
+			if (!records.AdTasks.TryGetValue(device, out states))
 			{
 				states = new string[AdSids.Length];
 				for (int i = 0; i < states.Length; i++)
 				{
 					states[i] = "0";
 				}
-				adTasks[device] = states;
+				records.AdTasks[device] = states;
 			}
 			return states;
 		}

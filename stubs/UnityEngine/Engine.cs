@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (no Unity here): the part of the engine that the host program
 // drives. It keeps the objects, registers and loads scenes (built in code by the host), runs the
-// frame loop in Unity's order (Start, physics triggers, Update, Invoke, coroutines, LateUpdate,
-// destroy, scene load), delivers pointer events and sets the input. It draws nothing.
+// frame loop in Unity's order (Start, physics triggers, the host's pointer events, Update, Invoke,
+// coroutines, LateUpdate, destroy, scene load) and sets the input. It draws nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,14 +71,16 @@ namespace UnityEngine
 			Debug.Log("Loaded scene " + loadedScene);
 		}
 
-		/// <summary>One frame of dt seconds of real time.</summary>
-		public static void Step(float dt)
+		/// <summary>One frame of dt seconds of real time; the event system delivers the pointer
+		/// events given, if any, before the Update messages.</summary>
+		public static void Step(float dt, Action pointerEvents = null)
 		{
 			Time.Advance(dt);
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.started && b.enabled && b.awoken && b.go.Live) { b.started = true; b.Message("Start"); }
 			Renderer.UpdateVisibility();
 			Physics.Simulate();
+			if (pointerEvents != null) pointerEvents();
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.started && b.enabled && b.go.Live) b.Message("Update");
 			RunInvokes();
@@ -186,9 +188,11 @@ namespace UnityEngine
 			c.destroyed = true;
 		}
 
-		/// <summary>Awake (once) and OnEnable for a component that just became live.</summary>
+		/// <summary>Awake (once) and OnEnable for a component that just became live; a particle
+		/// system starts playing (play on awake, Unity's default).</summary>
 		internal static void Wake(Component c)
 		{
+			if (c is ParticleSystem && c.go.Live) ((ParticleSystem)c).Play(false);
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b == null || !b.go.Live) return;
 			if (!b.awoken) { b.awoken = true; b.Message("Awake"); }

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (no Unity here): it draws and sounds nothing. Renderers, materials,
 // textures, sprites, cameras and projectors are plain holders of what the scripts set and read.
 // What has a length runs for it on the frame loop: an AudioSource plays its clip for the clip's
-// length, an Animation plays a named clip for that clip's length, a ParticleSystem is alive while
-// it plays and for its duration after.
+// length, an Animation plays a named clip for that clip's length, a ParticleSystem plays on awake
+// and is alive while it plays and for its duration after.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -228,7 +228,8 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Emits nothing; it is alive while playing and for its duration after a Stop.</summary>
+	/// <summary>Emits nothing; it plays once awake (Engine.Wake) and is alive while playing and for
+	/// its duration after a Stop.</summary>
 	public partial class ParticleSystem : Component
 	{
 		public bool enableEmission = true, loop = true;

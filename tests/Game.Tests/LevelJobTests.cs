@@ -125,6 +125,8 @@ public class LevelJobTests : LevelPlay
 		for (int life = 2; life >= 1; life--)
 		{
 			DieInThePit();
+			Do("run 0.1");
+			Assert.True(Active("DeathGhost(Clone)"));
 			Until(() => !Player.isDead, 5);
 			Assert.InRange(X, 139, 141);
 			Assert.Equal(Mode.Horizontal, Player.mode);
@@ -205,8 +207,11 @@ public class LevelJobTests : LevelPlay
 	public void J4_TheChosenRoleIsSpawnedUnlessItIsLocked()
 	{
 		PlayerPrefs.SetInt("com.alvara.manuganu2.item14", 1); // Player2 owned, as the sign-in grants it
-		Do("load MainMenu_0", "run 1", "click Role2", "load Level_1", "run 0.5");
+		PlayerPrefs.SetInt("com.alvara.manuganu2.item14.GoldSkin", 1);
+		PlayerPrefs.SetInt("Player2CurrentSkin", 1);
+		Do("load MainMenu_0", "run 1", "click Role2", "run 0.1", "load Level_1", "run 1");
 		Assert.Equal("Player2(Clone)", Player.name);
+		Assert.Equal("Player2_Gold", Player.GetComponentInChildren<Assets.Scripts.Player.PlayerModel>().characterMesh.material.name);
 
 		Do("load MainMenu_0", "run 1", "click Role3", "load Level_1", "run 0.5");
 		Assert.Equal("Player1(Clone)", Player.name);

@@ -133,15 +133,20 @@ public class MenuJobTests : MenuPlay
 		Assert.Contains("恭喜获得<Color='Yellow'>200</Color>个<Color='Yellow'>贝贝币</Color>", screen);
 		Assert.DoesNotContain("RedDot", screen);
 		Assert.Equal(200, PlayerPrefs.GetInt("totalBlueCoins"));
+
+		Restart();
+		Do("load " + Scenes.Boot, "run 1");
+		Assert.False(Active("QiandaoPanel(Clone)"));
 	}
 
 	[Fact]
 	public void J15_AGiftCodeIsSentToThePlatformAndItsAnswerShown()
 	{
 		Menu();
-		Do("click Settings", "run 1", "click GiftCode", "type CodeInput ABCDE12345", "click Claim");
+		Do("click Settings", "run 1", "click GiftCode", "type CodeInput ABCDE12345", "click Claim", "run 0.1");
 		Assert.Contains("giftcode ABCDE12345", Calls);
 		Assert.Contains("ExchangeWindow/Tips: 您的兑换码是无效的", Show());
+		Assert.False(Active("Loading"));
 		Assert.Equal(0, PlayerPrefs.GetInt("totalBlueCoins"));
 	}
 

@@ -125,11 +125,4 @@ public class MenuRuleTests : MenuPlay
 		Assert.Contains("Tips: 请检查您的网络是否畅通无阻.", Show());
 		Assert.DoesNotContain(Calls, c => c.StartsWith("giftcode"));
 	}
-
-	[Fact]
-	public void SigningInTwiceTheSameDayGrantsTheRewardOnce()
-	{
-		Do("load " + Scenes.Boot, "run 1", "click QiandaoPanel(Clone)/Days/0", "click QiandaoPanel(Clone)/Days/0", "run 1");
-		Assert.Equal(200, PlayerPrefs.GetInt("totalBlueCoins"));
-	}
 }

@@ -11,11 +11,11 @@ using Xunit;
 /// <summary>
 /// Each test plays the game as the host joins it: the host's scenes, a fresh engine, PlayerPrefs in
 /// a file of its own, the game's and the platform's static state as at start, and one stand-in
-/// game server on a free port of 127.0.0.1 for the whole run.
+/// game server on a free port of 127.0.0.1, with its records in a file of the run's own.
 /// </summary>
 public abstract class Play : IDisposable
 {
-	static readonly GameServer.Server server;
+	static GameServer.Server server;
 	static readonly List<KeyValuePair<FieldInfo, object>> statics = new List<KeyValuePair<FieldInfo, object>>();
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
 	protected readonly StringWriter output = new StringWriter();
@@ -23,6 +23,9 @@ public abstract class Play : IDisposable
 
 	static Play()
 	{
+		string records = Path.Combine(Path.GetTempPath(), "records-" + Guid.NewGuid() + ".json");
+		Environment.SetEnvironmentVariable("GAME_SERVER_RECORDS", records);
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(records);
 		server = GameServer.Server.Start(0);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
 		foreach (Assembly a in new[] { typeof(GameManager).Assembly, typeof(PhonePlatform.Device).Assembly })
@@ -39,6 +42,18 @@ public abstract class Play : IDisposable
 		Engine.Reset();
 		Scenes.RegisterAll();
 		shell = new Shell(output);
+	}
+
+	/// <summary>The game and the server quit and start again on the same device and files: the
+	/// server on its port, the game's static state as at start.</summary>
+	protected static void Restart()
+	{
+		server.Dispose();
+		server = GameServer.Server.Start(server.Port);
+		foreach (KeyValuePair<FieldInfo, object> s in statics)
+			if (s.Key.DeclaringType.Assembly == typeof(GameManager).Assembly) s.Key.SetValue(null, s.Value);
+		Engine.Reset();
+		Scenes.RegisterAll();
 	}
 
 	public void Dispose()
