@@ -23,10 +23,9 @@ public class ActionTrigger : MonoBehaviour
     public ParticleSystem particleFX;
 	public bool createParticle=true;
     /// <summary>
-    /// Never set true in this class, so OnTriggerEnter cannot activate unless another script sets
-    /// it.
+    /// Armed at start and again by Reset; the first entry of the player clears it.
     /// </summary>
-    bool _canHitDownBreak;
+    bool _canHitDownBreak = true;
     bool _hasActivated;
 
     Transform[] _objectToAnimate;
@@ -156,7 +155,7 @@ public class ActionTrigger : MonoBehaviour
             triggerObject.collider.enabled = true;
         }
 
-        _canHitDownBreak = false;
+        _canHitDownBreak = true;
         _hasActivated = false;
     }
 }

@@ -29,7 +29,7 @@ public class BlobShadow : MonoBehaviour
 
 		_eulerAngle = _defaultEulerAngle;
 		_defaultNearClipPlane = _blobShadowProjector.nearClipPlane;
-		_defaultOrtheSize = _blobShadowProjector.orthoGraphicSize;
+		_defaultOrtheSize = _blobShadowProjector.orthographicSize;
 	}
 
 	void OnEnable()
@@ -63,7 +63,7 @@ public class BlobShadow : MonoBehaviour
 	
 	private void SetOrthoSize(float value)
 	{
-		_blobShadowProjector.orthoGraphicSize = value;
+		_blobShadowProjector.orthographicSize = value;
 	}
 	
 	/// <summary>

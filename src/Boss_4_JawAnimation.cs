@@ -14,10 +14,10 @@ public class Boss_4_JawAnimation : MonoBehaviour
     Vector3 _jawStartRotation;
     bool _isClosing;
     /// <summary>
-    /// Target and threshold are equal, so the loop may keep running until x reaches exactly 15.
+    /// The threshold is just short of the target, so the opening ends before RotateTowards settles.
     /// </summary>
     float _targetAngle = 15f;
-    float _jawAnimateThreshold = 15f;
+    float _jawAnimateThreshold = 14f;
 
 
     void Awake()
@@ -52,9 +52,8 @@ public class Boss_4_JawAnimation : MonoBehaviour
             yield return null;
         }
         _isClosing = true;
-        // Started through the enumerator, so stopping it by name in Reset does not reach this
-        // coroutine.
-        StartCoroutine(CloseJaw());
+        // Started by name so that the name-based stop in Reset can cancel it.
+        StartCoroutine("CloseJaw");
     }
 
     IEnumerator CloseJaw()

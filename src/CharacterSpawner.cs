@@ -68,9 +68,7 @@ public class CharacterSpawner : MonoBehaviour
 							StartCoroutine (RolesManager._instance.ChangeSkinnedMeshRender(inGamePlayerClone,GameManager.inGameSelectSkin));
 							UnitySingleton<GameManager>.Instance.lifeCount = character_temp.LifeCount;
 							UnitySingleton<GameManager>.Instance.MaxLifeCount = character_temp.LifeCount;
-							// Returning here means OnCopyModelFinish is not raised on this path,
-							// only on the fallback paths.
-							return;
+							break;
 						}
 					}
 				}

@@ -159,7 +159,7 @@ public class CheckPointTrigger : MonoBehaviour{
         var _speed = 3f;
         var _pos = headTransform.localPosition;
         var _curPos = Vector3.zero;
-        var _targ = Vector3.zero;
+        var _targ = _pos;
         // At speed 3 each of these loops lasts about a third of a second. The last step can push
         // _t past 1, so the curve is sampled slightly beyond its end.
         while (_t < 1f){
@@ -180,7 +180,7 @@ public class CheckPointTrigger : MonoBehaviour{
         var _speed = 3f;
         var _rot = leftWing.localEulerAngles;
         var _curAngle = Vector3.zero;
-        var _targAngle = Vector3.zero;
+        var _targAngle = _rot;
         while (_t < 1f){
             _t += Time.deltaTime * _speed;
             // The left wing turns by up to -90 degrees around z, and the right wing mirrors it
@@ -204,7 +204,7 @@ public class CheckPointTrigger : MonoBehaviour{
         var _speed = 3f;
         var _rot = rightWing.localEulerAngles;
         var _curAngle = Vector3.zero;
-        var _targAngle = Vector3.zero;
+        var _targAngle = _rot;
         while (_t < 1f){
             _t += Time.deltaTime * _speed;
             _curAngle.z = animationCurve.Evaluate(_t) * 90f;

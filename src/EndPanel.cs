@@ -315,9 +315,8 @@ public class EndPanel : BaseDialog
             doubleImage.transform.DOScale(0.8f, 0.4f).SetLoops(-1, LoopType.Yoyo);
         }
         var count = UnitySingleton<GameManager>.Instance.blueStoneCount;
-        // count and multiple are both int, so this is integer division before rounding: 7 coins
-        // with the double item show 3.
-        var coinNum = Mathf.RoundToInt(count / multiple);
+        // The double coin item doubles the shown total: 7 coins show 14.
+        var coinNum = Mathf.RoundToInt(count * multiple);
         var scoreSpeed = 1;
         // Above 50 coins the counter climbs by 2 per frame to shorten the count-up; the exact
         // value is set after the loop.
@@ -537,9 +536,7 @@ public class EndPanel : BaseDialog
             starsLength++;
         }
 
-        // Total weight is 6 base plus 6 per objective and 3 per success, so 9, 6 and 3 only match
-        // some combinations of these.
-        LevelEventFilter(_objective_1_Weight + _objective_2_Weight + _objective_3_Weight);
+        LevelEventFilter(starsLength);
         SortObjectiveGameObjectsRoots();
     }
 
@@ -827,15 +824,15 @@ public class EndPanel : BaseDialog
             Minutes = 5;
 
         }
-        if (StarCount == 9)
+        if (StarCount == 3)
         {
             UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + Minutes + "关”" + "3星过关");
         }
-        else if (StarCount == 6)
+        else if (StarCount == 2)
         {
             UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + Minutes + "关”" + "2星过关");
         }
-        else if (StarCount == 3)
+        else if (StarCount == 1)
         {
             UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + Minutes + "关”" + "1星过关");
         }

@@ -131,11 +131,12 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 	
 
 	/// <summary>
-	/// The ratio string is used as a child element name.
+	/// The ratio string, after an underscore (an XML name cannot start with a digit), is used as a
+	/// child element name: "2.167" reads the element "_2.167".
 	/// </summary>
 	public static string ImageLinks (string contentName, string imageRatio)//contentName = "MoreScreenShotsLink" ; imageRatio = "2.167"
 	{
-		string link = ButtonName ("BasicTexts",contentName,imageRatio);
+		string link = ButtonName ("BasicTexts",contentName,"_" + imageRatio);
 		return link;
 	}
 	

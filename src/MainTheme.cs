@@ -139,8 +139,8 @@ public class MainTheme: MonoBehaviour
     {   
         for (int n = trackList.Length - 1; n > 0; --n)
         {
-            // Next(n) never returns n, so an entry is never swapped with itself.
-            int k = rnd.Next(n);
+            // Next(n + 1) can return n, so an entry may keep its place.
+            int k = rnd.Next(n + 1);
             var tempList = trackList[n];
             trackList[n] = trackList[k];
             trackList[k] = tempList;
@@ -156,6 +156,7 @@ public class MainTheme: MonoBehaviour
             {
                 Random rng = new Random();
                 var clipIndex = rng.Next(introClip.Length);
+                _currentClipId = -1;
                 _source = AudioManager.Instance.PlayMusic(introClip[clipIndex], SoundType.Music, _currentVolume,
                     false);
             }
@@ -188,8 +189,8 @@ public class MainTheme: MonoBehaviour
 
     private void LoopTrack()
     {
-        // The index wraps to the start once it reaches the last entry.
-        _currentClipId = _currentClipId == (_trackList.Length - 1) ? 0 : _currentClipId;
+        // Once the last entry has started, the index wraps so that entry 0 comes next.
+        _currentClipId = _currentClipId == (_trackList.Length - 1) ? -1 : _currentClipId;
     }
 
     /// <summary>

@@ -78,6 +78,7 @@ public class PlayerIncrease : MonoBehaviour {
 			}
 			StartCoroutine (Subtraction1 ());
 			StartCoroutine (NumSubtract());
+			StartCoroutine (CloseParticle ());
 		}
 	}
 

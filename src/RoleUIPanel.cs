@@ -130,7 +130,6 @@ public class RoleUIPanel : MonoBehaviour {
         UnityHelper.OnBuyBlueCoinsCharacterSuccess += R;
         UnityHelper.OnBuyNewPlayerGiftSuccess += OnBuyYiYuanTryRoleGiftSuccess;
 
-        // Not removed in OnDisable, so a disabled panel still receives role change events.
         RolesManager.OnChangeRoleEvent += OnAfterChangeRole;
 
         UnityHelper.OnBuyFamilyGiftSuccess += ChangeBuyButton;
@@ -145,6 +144,7 @@ public class RoleUIPanel : MonoBehaviour {
         UnityHelper.OnBuyBlueCoinsCharacterSuccess -= R;
         UnityHelper.OnBuyNewPlayerGiftSuccess -= OnBuyYiYuanTryRoleGiftSuccess;
         UnityHelper.OnBuyFamilyGiftSuccess -= ChangeBuyButton;
+        RolesManager.OnChangeRoleEvent -= OnAfterChangeRole;
 
         //注销事件
         SignInButton.OnSuccessSignIn -= OnBuyCharacterSuccess;

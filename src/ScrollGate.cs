@@ -87,9 +87,8 @@ public class ScrollGate : MonoBehaviour {
 
         GameObject temp = Instantiate(gateGroupObj) as GameObject;     
         RectTransform rect = temp.GetComponent<RectTransform>();
-        Transform parentTran = GameObject.FindWithTag("SelectGate").transform;
-        // FindWithTag returns null when nothing is tagged, so .transform on the line above throws
-        // before this check runs.
+        GameObject selectGate = GameObject.FindWithTag("SelectGate");
+        Transform parentTran = selectGate != null ? selectGate.transform : null;
         if( parentTran == null )
         {
             UGUIManager.Instance.OpenDialog(UGUIManager.DialogType.GatePanel);

@@ -713,9 +713,8 @@ public class SelectGatePanel : BaseDialog
 
 
 	/// <summary>
-	/// Only iGate values 1–4 write anything. For 0 this does nothing. Each level gets all three
-	/// objective success keys set to 1, with the level number from iGate * i + 1 for i in 0–9. For
-	/// iGate 2 that gives levels 1, 3, 5 … 19.
+	/// Only iGate values 1–4 write anything. For 0 this does nothing. Each level of world iGate gets
+	/// all three objective success keys set to 1: for iGate 2 that is levels 11 to 20.
 	/// </summary>
 	private void FullStar1(int iGate)
 	{
@@ -723,7 +722,7 @@ public class SelectGatePanel : BaseDialog
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				int j = iGate * i + 1;
+				int j = (iGate - 1) * 10 + i + 1;
 				string level = "Level_" + (j).ToString();
 				PlayerPrefs.SetInt(level + "_Objective_1_Success", 1);
 				PlayerPrefs.SetInt(level + "_Objective_2_Success", 1);
@@ -734,7 +733,7 @@ public class SelectGatePanel : BaseDialog
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				int j = iGate * i + 1;
+				int j = (iGate - 1) * 10 + i + 1;
 				string level = "Level_" + (j).ToString();
 				PlayerPrefs.SetInt(level + "_Objective_1_Success", 1);
 				PlayerPrefs.SetInt(level + "_Objective_2_Success", 1);
@@ -745,7 +744,7 @@ public class SelectGatePanel : BaseDialog
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				int j = iGate * i + 1;
+				int j = (iGate - 1) * 10 + i + 1;
 				string level = "Level_" + (j).ToString();
 				PlayerPrefs.SetInt(level + "_Objective_1_Success", 1);
 				PlayerPrefs.SetInt(level + "_Objective_2_Success", 1);
@@ -756,7 +755,7 @@ public class SelectGatePanel : BaseDialog
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				int j = iGate * i + 1;
+				int j = (iGate - 1) * 10 + i + 1;
 				string level = "Level_" + (j).ToString();
 				PlayerPrefs.SetInt(level + "_Objective_1_Success", 1);
 				PlayerPrefs.SetInt(level + "_Objective_2_Success", 1);

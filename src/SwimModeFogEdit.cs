@@ -37,6 +37,7 @@ public class SwimModeFogEdit : MonoBehaviour
 
 	void Reset()
 	{
+		StopAllCoroutines();
 		RenderSettings.fogStartDistance = _fogStartDistance;
 		RenderSettings.fogEndDistance 	= _fogEndDistance;
 		RenderSettings.fogColor 		= new Color(_fogColor.x, _fogColor.y, _fogColor.z);

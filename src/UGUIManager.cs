@@ -243,15 +243,14 @@ public class UGUIManager : MonoBehaviour {
         else
         {
             List<object> readflag = dict["points"] as List<object>;
+            PlayerPrefs.SetString("ServerLevelStar", string.Empty);
             // This expects at least 40 entries in "points"; fewer make readflag[i] throw.
             for (int i = 0; i < 40; i++)
             {
                 Dictionary<string, object> onejsonData = readflag[i] as Dictionary<string, object>;
                 foreach (KeyValuePair<string, object> item in onejsonData)
                 {
-                    // Pairs are appended to whatever ServerLevelStar already holds, never
-                    // replacing it. The reader only looks at the first 80 pieces, so earlier saved
-                    // pairs stay in front.
+                    // Each download replaces the saved table; the reader takes the first 80 pieces.
                     PlayerPrefs.SetString("ServerLevelStar", PlayerPrefs.GetString("ServerLevelStar") + item.Key + "_" + item.Value + "|");
                 }
             }
@@ -419,7 +418,7 @@ public class UGUIManager : MonoBehaviour {
     public void SingleOpenDialog(DialogType dlgType)
     {
         if (Application.loadedLevelName == "MainMenu_0"
-            && DialogType.ShopPanel == dlgType && DialogType.SelectGatePanel == dlgType)
+            && (DialogType.ShopPanel == dlgType || DialogType.SelectGatePanel == dlgType))
         {
             RedPoint.swit = false;//根据开关来判断
         }

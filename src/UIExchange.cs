@@ -18,8 +18,8 @@ public class UIExchange : MonoBehaviour, IEventSystemHandler, IPointerClickHandl
     public Text tipsLable;
 
     /// <summary>
-    /// Cleared once any result or local error arrives, so a later m_TheDelayCounter call does not
-    /// overwrite it with a network message.
+    /// Set as a code is sent and cleared once any result or local error arrives, so a later
+    /// m_TheDelayCounter call does not overwrite it with a network message.
     /// </summary>
     private bool TimeDelaySwitch = true;
 
@@ -97,6 +97,7 @@ public class UIExchange : MonoBehaviour, IEventSystemHandler, IPointerClickHandl
         {
             // The reply comes back later through ConvertCodeEvent into m_Forjudgment; the spinner
             // stays until then.
+            TimeDelaySwitch = true;
             UnityHelper.Unity_ConvertCode(ExString);
             Z_CircleBackground.SetActive(true);
             return;

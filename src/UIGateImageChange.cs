@@ -36,9 +36,9 @@ public class UIGateImageChange : MonoBehaviour {
            
         else
         {
-            // Page 0 shows the bare gate number; other pages prefix the page digit, so page 2,
-            // gate 3 shows "23" and checks level 22 for stars.
-            levelNum.text = gateImageNum.ToString() + currentGateNum.ToString();
+            // Page 0 shows the bare gate number; other pages add ten per page, so page 2, gate 3
+            // shows "23" and checks level 22 for stars, and page 1, gate 10 shows "20".
+            levelNum.text = (gateImageNum * 10 + currentGateNum).ToString();
             lastLevelStarCount = gateImageNum * 10 + currentGateNum - 1;
         }
         string levelStr = "Level_" + levelNum.text;

@@ -36,7 +36,9 @@ public class UIScale : MonoBehaviour,IPointerClickHandler{
 	}
 
 	void OnDisable(){
-		StopCoroutine (DalyTime ());
+		StopAllCoroutines ();
+		addNum = 0;
+		transform.localScale = Vector3.one;
 	}
 
 }

@@ -142,7 +142,8 @@ public class UIShop : MonoBehaviour {
         }
         RectTransform rt = gateObj.GetComponent<RectTransform>();
 
-        Transform parentPanel = GameObject.FindWithTag("SelectGate").transform;
+        GameObject selectGate = GameObject.FindWithTag("SelectGate");
+        Transform parentPanel = selectGate != null ? selectGate.transform : null;
         if (parentPanel == null) {
             UGUIManager.Instance.OpenDialog(UGUIManager.DialogType.ShopBuyPanel, false);
         }

@@ -89,7 +89,6 @@ namespace UnityEngine
 	{
 		public float nearClipPlane = 0.1f, farClipPlane = 100f, orthographicSize = 10f;
 		public Material material;
-		public float orthoGraphicSize { get { return orthographicSize; } set { orthographicSize = value; } }
 	}
 
 	public partial class GUIText : Behaviour { public string text = ""; }

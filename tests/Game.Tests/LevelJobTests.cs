@@ -92,6 +92,7 @@ public class LevelJobTests : LevelPlay
 		Assert.Contains(along(60, 75), s => s.Item3 == State.Sliding);
 		Assert.DoesNotContain(along(76, 150), s => s.Item3 == State.Sliding);
 		Assert.False(Shell.Find("BreakWall/Mesh").GetComponent<MeshRenderer>().enabled); // the roll broke it
+		Assert.False(Shell.Find("Portal/PortalGate").GetComponent<MeshRenderer>().enabled); // the portal opened
 		Assert.Contains(along(219, 232), s => s.Item2 == Mode.ZJumping);
 		Assert.All(along(252, 298), s => Assert.Equal(Mode.Fly, s.Item2));
 		Assert.True(along(256, 265).Max(s => s.Item1.y) > 2);
@@ -203,6 +204,7 @@ public class LevelJobTests : LevelPlay
 		Assert.Equal("10", Text("CurrentCoinNum"));
 		Assert.Equal(10, PlayerPrefs.GetInt("totalBlueCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_5_Unlock"));
+		Assert.Contains("statistics “第1章第4关”3星过关", Calls);
 
 		Do("click NextLevelButton", "run 0.5");
 		Assert.Equal("Level_5", Engine.SceneName);
@@ -214,8 +216,11 @@ public class LevelJobTests : LevelPlay
 		PlayerPrefs.SetInt("com.alvara.manuganu2.item14", 1); // Player2 owned, as the sign-in grants it
 		PlayerPrefs.SetInt("com.alvara.manuganu2.item14.GoldSkin", 1);
 		PlayerPrefs.SetInt("Player2CurrentSkin", 1);
+		int spawned = 0;
+		CharacterSpawner.OnCopyModelFinish += () => spawned++;
 		Do("load MainMenu_0", "run 1", "click Role2", "run 0.1", "load Level_1", "run 1");
 		Assert.Equal("Player2(Clone)", Player.name);
+		Assert.Equal(1, spawned);
 		Assert.Equal("Player2_Gold", Player.GetComponentInChildren<Assets.Scripts.Player.PlayerModel>().characterMesh.material.name);
 
 		Do("load MainMenu_0", "run 1", "click Role3", "load Level_1", "run 0.5");

@@ -28,6 +28,16 @@ public class LevelRuleTests : LevelPlay
 	}
 
 	[Fact]
+	public void TheDoubleCoinItemDoublesTheStonesShownAndSaved()
+	{
+		PlayerPrefs.SetString("OpenAllDoubleCoin", "true");
+		ToTheBall("Level_4");
+		Do("tap", "run 27");
+		Assert.Equal("20", Text("CurrentCoinNum"));
+		Assert.Equal(20, PlayerPrefs.GetInt("totalBlueCoins"));
+	}
+
+	[Fact]
 	public void RestartIsFreeOnDemoLevelsSpendsStaminaElsewhereAndIsRefusedWithNoneLeft()
 	{
 		PauseAndRestart("Level_1");

@@ -40,6 +40,7 @@ public class MenuJobTests : MenuPlay
 	[Fact]
 	public void J2_MenuSavesTheFetchedSwitchesOpensItsDialogsAndGoesBack()
 	{
+		PlayerPrefs.SetString("ServerLevelStar", "level_1|stars_9|"); // saved by an earlier launch
 		Menu();
 		Assert.Equal("0", PlayerPrefs.GetString("err"));
 		Assert.StartsWith("level_1|stars_0|level_2|stars_1|", PlayerPrefs.GetString("ServerLevelStar"));
