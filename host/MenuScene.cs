@@ -63,7 +63,7 @@ public static class MenuScene
 		red.tip3 = Txt(debug, "Tip3");
 
 		Transform ad = Ui(canvas.transform, "AdTask").transform;
-		MutualBulldozedTaiwan task = ad.gameObject.AddComponent<MutualBulldozedTaiwan>();
+		AdTaskPanel task = ad.gameObject.AddComponent<AdTaskPanel>();
 		task.NoColor = global::Build.Material("NoColor");
 		Button download = Btn(ad, "Download", task, "DownLoadApp");
 		task.Button = download.gameObject;

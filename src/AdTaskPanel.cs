@@ -9,7 +9,7 @@ using DG.Tweening;
 
 
 
-public class MutualBulldozedTaiwan : MonoBehaviour
+public class AdTaskPanel : MonoBehaviour
 {
 	public enum StateType
 	{
@@ -39,7 +39,7 @@ public class MutualBulldozedTaiwan : MonoBehaviour
 	public Material NoColor;
 	public Image ButtonBack;
 	public Text TestText;
-	public static MutualBulldozedTaiwan instances;
+	public static AdTaskPanel instances;
 
 	public GameObject tips;
 
