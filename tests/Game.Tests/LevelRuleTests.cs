@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using State = PlayerState.CharacterState;
 
-/// <summary>The rules the level jobs rest on: stars, stamina, respawn points, when pausing is refused.</summary>
+/// <summary>The rules a level rests on: stars, stamina, respawn points, when pausing is refused.</summary>
 public class LevelRuleTests : LevelPlay
 {
 	[Fact]
@@ -72,7 +72,7 @@ public class LevelRuleTests : LevelPlay
 		Until(() => Player.state == State.Stopping);
 		DieInThePit();
 		Until(() => !Player.isDead, 5);
-		Assert.InRange(boss.position.x, 119, 121); // "_BossResetPoint", behind the checkpoint (J8)
+		Assert.InRange(boss.position.x, 119, 121); // "_BossResetPoint", behind the checkpoint
 	}
 
 	[Fact]

@@ -41,10 +41,10 @@ public abstract class LevelPlay : Play
 	}
 }
 
-public class LevelJobTests : LevelPlay
+public class LevelTests : LevelPlay
 {
 	[Fact]
-	public void J5_TheRoleIsSpawnedAndRunsJumpsAndIsTimedFromTheFirstTap()
+	public void TheRoleIsSpawnedAndRunsJumpsAndIsTimedFromTheFirstTap()
 	{
 		PlayerPrefs.SetInt("TutorialViewCount", 2); // as the level select leaves it for a new player
 		Do("load Level_1", "run 1");
@@ -67,7 +67,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J6_LevelPiecesActOnThePlayerAsTheRunPassesThem()
+	public void LevelPiecesActOnThePlayerAsTheRunPassesThem()
 	{
 		var seen = new List<Tuple<Vector3, Mode, State, int>>();
 		Action<Func<bool>> go = until => Until(() =>
@@ -105,7 +105,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J7_PickupsCountOnTheHudMedallionsGrowThePlayerAndADeathLosesThem()
+	public void PickupsCountOnTheHudMedallionsGrowThePlayerAndADeathLosesThem()
 	{
 		Do("load Level_1", "run 1", "tap", "run 7.3", "tap"); // onto the first bridge, before the checkpoint
 		Until(() => Player.isDead);
@@ -123,7 +123,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J8_ADeathTakesALifeAndRespawnsAtTheCheckpoint_WithNoLifeLeftTheReviveIsOfferedAndUnpaidGivesNone()
+	public void ADeathTakesALifeAndRespawnsAtTheCheckpoint_WithNoLifeLeftTheReviveIsOfferedAndUnpaidGivesNone()
 	{
 		ToTheBall("Level_1");
 		for (int life = 2; life >= 1; life--)
@@ -152,7 +152,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Theory, InlineData(10), InlineData(20), InlineData(30), InlineData(40)]
-	public void J9_TheBossKeepsThePlayersPaceAlongItsPathAndHidesAtItsEnd(int level)
+	public void TheBossKeepsThePlayersPaceAlongItsPathAndHidesAtItsEnd(int level)
 	{
 		Do("load Level_" + level, "run 1", "tap");
 		Transform boss = Shell.Find("Boss").transform;
@@ -167,7 +167,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J10_PauseStopsTimeAndResumeCountsDownThenTheMainMenuOpensFromIt()
+	public void PauseStopsTimeAndResumeCountsDownThenTheMainMenuOpensFromIt()
 	{
 		Do("load Level_1", "run 1", "tap", "run 2", "click PauseButton", "run 1");
 		float x = X;
@@ -194,9 +194,9 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J11_TheEndShowsStarsCountsAndSavesTheStonesUnlocksAndLoadsTheNextLevel()
+	public void TheEndShowsStarsCountsAndSavesTheStonesUnlocksAndLoadsTheNextLevel()
 	{
-		// Level_5 asks for 4 stars in all: this run's 3 and one won on Level_1 before (J13: 3 alone are short).
+		// Level_5 asks for 4 stars in all: this run's 3 and one won on Level_1 before (3 alone are short).
 		PlayerPrefs.SetInt("Level_1_Objective_1_Success", 1);
 		ToTheBall("Level_4");
 		Do("tap", "run 27");
@@ -211,7 +211,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J4_TheChosenRoleIsSpawnedUnlessItIsLocked()
+	public void TheChosenRoleIsSpawnedUnlessItIsLocked()
 	{
 		PlayerPrefs.SetInt("com.alvara.manuganu2.item14", 1); // Player2 owned, as the sign-in grants it
 		PlayerPrefs.SetInt("com.alvara.manuganu2.item14.GoldSkin", 1);
@@ -228,7 +228,7 @@ public class LevelJobTests : LevelPlay
 	}
 
 	[Fact]
-	public void J13_ANextLevelShortOfStarsOffersTheAllLevelsPackAndUnpaidGrantsNothing()
+	public void ANextLevelShortOfStarsOffersTheAllLevelsPackAndUnpaidGrantsNothing()
 	{
 		ToTheBall("Level_4");
 		Do("tap", "run 27");

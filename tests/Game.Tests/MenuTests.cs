@@ -35,10 +35,10 @@ public abstract class MenuPlay : Play
 	}
 }
 
-public class MenuJobTests : MenuPlay
+public class MenuTests : MenuPlay
 {
 	[Fact]
-	public void J2_MenuSavesTheFetchedSwitchesOpensItsDialogsAndGoesBack()
+	public void MenuSavesTheFetchedSwitchesOpensItsDialogsAndGoesBack()
 	{
 		PlayerPrefs.SetString("ServerLevelStar", "level_1|stars_9|"); // saved by an earlier launch
 		Menu();
@@ -53,7 +53,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J3_AnOpenTileWithEnoughStarsSpendsStaminaAndLoadsItsLevel()
+	public void AnOpenTileWithEnoughStarsSpendsStaminaAndLoadsItsLevel()
 	{
 		PlayerPrefs.SetInt("Level_5_Unlock", 1);
 		foreach (string star in new[] { "Level_1_Objective_1", "Level_1_Objective_2", "Level_1_Objective_3", "Level_2_Objective_1" })
@@ -71,7 +71,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J4_TheChosenRoleAndSkinAreSavedAndShownAndARoleIsBoughtWithCoinsElseBilled()
+	public void TheChosenRoleAndSkinAreSavedAndShownAndARoleIsBoughtWithCoinsElseBilled()
 	{
 		PlayerPrefs.SetInt("totalBlueCoins", 16000);
 		Menu();
@@ -95,7 +95,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J12_ShopShowsTheCoinsGreysWhatIsOwnedAndBuyingAsksBillingUnpaid()
+	public void ShopShowsTheCoinsGreysWhatIsOwnedAndBuyingAsksBillingUnpaid()
 	{
 		PlayerPrefs.SetInt("totalBlueCoins", 2500);
 		PlayerPrefs.SetString("com.alvara.manuganu2.item6", "true");
@@ -115,7 +115,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J13_TheFamilyOfferForALockedRoleAsksBillingAndCancellingClosesItAndIsCounted()
+	public void TheFamilyOfferForALockedRoleAsksBillingAndCancellingClosesItAndIsCounted()
 	{
 		Menu();
 		Do("click Role3", "click StartBuy", "run 0.1");
@@ -129,7 +129,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J14_SigningInGrantsTodaysRewardAndClearsTheRedDot()
+	public void SigningInGrantsTodaysRewardAndClearsTheRedDot()
 	{
 		Do("load " + Scenes.Boot, "run 1");
 		Assert.Contains("RedDot/Dot: ●", Show());
@@ -146,7 +146,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J15_AGiftCodeIsSentToThePlatformAndItsAnswerShown()
+	public void AGiftCodeIsSentToThePlatformAndItsAnswerShown()
 	{
 		Menu();
 		Do("click Settings", "run 1", "click GiftCode", "type CodeInput ABCDE12345", "click Claim", "run 0.1");
@@ -157,7 +157,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J16_MusicAndEffectsStayOffAndTheLanguageSwitchesTextsAndImages()
+	public void MusicAndEffectsStayOffAndTheLanguageSwitchesTextsAndImages()
 	{
 		Menu();
 		AudioSource music = GameObject.Find("AudioManager").GetComponent<AudioSource>();
@@ -178,7 +178,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J17_ResetKeepsOnlyTheDemoLevelsRestoreFindsNothingAndQuitLeaves()
+	public void ResetKeepsOnlyTheDemoLevelsRestoreFindsNothingAndQuitLeaves()
 	{
 		PlayerPrefs.SetInt("Level_5_Unlock", 1);
 		PlayerPrefs.SetInt("Level_5_Objective_1_Success", 1);
@@ -201,7 +201,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J18_LoginMoreGamesAndNoticeCallThePlatform()
+	public void LoginMoreGamesAndNoticeCallThePlatform()
 	{
 		Menu();
 		Do("click Login", "click Settings", "run 1", "click MoreGame", "click Notice");
@@ -210,7 +210,7 @@ public class MenuJobTests : MenuPlay
 	}
 
 	[Fact]
-	public void J19_ThePhoneFormClosesOnTheServersAnswerAndTheDownloadTaskShowsTheServersState()
+	public void ThePhoneFormClosesOnTheServersAnswerAndTheDownloadTaskShowsTheServersState()
 	{
 		UnityHelper.Current_IdfaID = "menu-" + Guid.NewGuid();
 		Menu();
