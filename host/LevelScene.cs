@@ -82,7 +82,7 @@ public static class LevelScene
 
 		GameObject time = B.Ui("Time", hud.transform);
 		Text minutes = B.Text(time.transform, "TimeMinutes");
-		B.Text(time.transform, "TimeSeconds").gameObject.AddComponent<TimeCounter>().secondsText = minutes;
+		B.Text(time.transform, "TimeSeconds").gameObject.AddComponent<TimeCounter>().minutesText = minutes;
 
 		// The first levels teach the tap; the overlay shows while "TutorialViewCount" lasts.
 		if (level <= 3)

@@ -30,9 +30,9 @@ public class DetectCollider : MonoBehaviour
 	// wall jump
 	private bool					_enableCanWallJump;
 
-	// layer masks for object
-	private int						_defaultLayerMask;
-	private int						_jumpingWallLayerMask;
+	// layers for object
+	private int						_defaultLayer;
+	private int						_jumpingWallLayer;
 
 	public static event Action<bool> OnEnableMovingPlatform;
 	public static event Action<bool> OnEnableInvisibleCollider;
@@ -60,8 +60,8 @@ public class DetectCollider : MonoBehaviour
 		_heelYPos = _backHeel.localPosition.y;
 
 		// layer
-		_defaultLayerMask = LayerMask.NameToLayer("Default");
-		_jumpingWallLayerMask = LayerMask.NameToLayer("JumpingWall");
+		_defaultLayer = LayerMask.NameToLayer("Default");
+		_jumpingWallLayer = LayerMask.NameToLayer("JumpingWall");
 	}
 
 	void Start()
@@ -141,8 +141,7 @@ public class DetectCollider : MonoBehaviour
 	public bool CanJumpCheck()
 	{
 		float rayLength = 2.0f;
-		bool hit = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayerMask);
-		return hit;
+		return CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayer);
 	}
 
 	/// <summary>
@@ -152,7 +151,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		float sphereRadius = 20.0f;
 
-		if(CheckSphereBasic(_transform.position, sphereRadius, _jumpingWallLayerMask))
+		if(CheckSphereBasic(_transform.position, sphereRadius, _jumpingWallLayer))
 		{
 			if(!_enableCanWallJump)
 			{
@@ -173,7 +172,7 @@ public class DetectCollider : MonoBehaviour
 			// Reaches just past the capsule: radius plus a 0.1 margin plus 0.1 for skin width,
 			// e.g. 0.5 + 0.2 = 0.7.
 			float rayLength = _playerMotor.controller.radius + 0.1f + 0.1f; // radius + 0.1f(own) + skinWidth
-			result = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayerMask);
+			result = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayer);
 		}
 		return result;
 	}
@@ -184,26 +183,20 @@ public class DetectCollider : MonoBehaviour
 	/// </summary>
 	public bool IsGrounded()
 	{
-		Vector3 He_1 = _transform.position - _characterHalfSize;
-		bool result = (CastRayBasic(He_1, -Vector3.up, 0.5f, _defaultLayerMask)) ? true : false;
-		
-		return result;
+		Vector3 feet = _transform.position - _characterHalfSize;
+		return CastRayBasic(feet, -Vector3.up, 0.5f, _defaultLayer);
 	}
 
 	public bool IsGroundedForAnimation()
 	{
-		Vector3 He_1 = _transform.position - _characterHalfSize;
-		bool result = (CastRayBasic(He_1, -Vector3.up, 2.0f, _defaultLayerMask)) ? true : false;
-		
-		return result;	
+		Vector3 feet = _transform.position - _characterHalfSize;
+		return CastRayBasic(feet, -Vector3.up, 2.0f, _defaultLayer);	
 	}
 	
 	public bool IsGroundedForCameraLastYPosition()
 	{
-		Vector3 He_1 = _transform.position - _characterHalfSize;
-		bool result = (CastRayBasic(He_1, -Vector3.up, 0.25f, _defaultLayerMask)) ? true : false;
-		
-		return result;	
+		Vector3 feet = _transform.position - _characterHalfSize;
+		return CastRayBasic(feet, -Vector3.up, 0.25f, _defaultLayer);	
 	}
 	
 	/// <summary>
@@ -213,13 +206,13 @@ public class DetectCollider : MonoBehaviour
 	public bool IsGroundedForJump()
 	{
 		bool canJump = false;
-		Vector3 He_3 = _frontHeel.position;
-		Vector3 He_4 = _backHeel.position;
+		Vector3 frontHeelPos = _frontHeel.position;
+		Vector3 backHeelPos = _backHeel.position;
 		
 		float rayLength = 3.0f + _heelYPos;
 		
-		bool frontHeel = CastRayBasic(He_3, -Vector3.up, rayLength);
-		bool backHeel = CastRayBasic(He_4, -Vector3.up, rayLength);
+		bool frontHeel = CastRayBasic(frontHeelPos, -Vector3.up, rayLength);
+		bool backHeel = CastRayBasic(backHeelPos, -Vector3.up, rayLength);
 		if(!frontHeel && backHeel)
 		{
 			canJump = true;
@@ -237,7 +230,7 @@ public class DetectCollider : MonoBehaviour
 		if(_enableCanWallJump)
 		{
 			float rayLength = _playerMotor.doWallJumpThreshold;
-			result = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayerMask);
+			result = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayer);
 		}
 		return result;
 	}
@@ -245,14 +238,14 @@ public class DetectCollider : MonoBehaviour
 	public bool WallJumpCheckFar()
 	{
 		float rayLength = 15.0f;
-		bool right = CastRay(_transform.position, -_transform.forward, rayLength, "JumpingWall", _jumpingWallLayerMask);
+		bool back = CastRay(_transform.position, -_transform.forward, rayLength, "JumpingWall", _jumpingWallLayer);
 		Vector3 tempV3 = -_transform.forward + _transform.up;
 		tempV3.Normalize();
-		bool up = CastRay(_transform.position, tempV3, rayLength, "JumpingWall", _jumpingWallLayerMask);
+		bool up = CastRay(_transform.position, tempV3, rayLength, "JumpingWall", _jumpingWallLayer);
 		
 		bool result = false;
 		// Reduces to just "up"; the backward ray result does not affect the outcome.
-		if((up && !right) || (up && right))
+		if((up && !back) || (up && back))
 		{
 			result = true;
 		}
@@ -262,17 +255,13 @@ public class DetectCollider : MonoBehaviour
 	
 	public bool CheckForIceGround()
 	{
-		bool icyGround = false;
-		bool hit = CastRay(_transform.position, -Vector3.up, 2.0f, "IceGround");
-		icyGround = hit;
-		return icyGround;
+		return CastRay(_transform.position, -Vector3.up, 2.0f, "IceGround");
 	}
 	
 	public bool CanHitDown()
 	{	
-		Vector3 He_1 = _transform.position - _characterHalfSize;
-		bool result = CastRayBasic(He_1, -Vector3.up, 10, _defaultLayerMask);
-		return result;
+		Vector3 feet = _transform.position - _characterHalfSize;
+		return CastRayBasic(feet, -Vector3.up, 10, _defaultLayer);
 	}
 	
 	/// <summary>
@@ -293,36 +282,27 @@ public class DetectCollider : MonoBehaviour
 	
 	public bool DoPullingUp()
 	{
-		bool result = CastRayBasic(_transform.position, (Vector3.right) * _playerMotor.rotDirection, 2.0f, _defaultLayerMask);
-		return result;
+		return CastRayBasic(_transform.position, (Vector3.right) * _playerMotor.rotDirection, 2.0f, _defaultLayer);
 	}
 	
 	public bool CheckLeftHandle()
 	{
-		bool check = CheckTheTrigger(_playerState.isClimbingUp, Vector3.left, false);
-		
-		return check;
+		return CheckTheTrigger(_playerState.isClimbingUp, Vector3.left, false);
 	}
 	
 	public bool CheckRightHandle()
 	{
-		bool check = CheckTheTrigger(_playerState.isClimbingUp, Vector3.right, false);
-		
-		return check;
+		return CheckTheTrigger(_playerState.isClimbingUp, Vector3.right, false);
 	}
 	
 	public bool CheckfLeftGround()
 	{
-		bool check = CheckTheTrigger(_playerState.isClimbingUp, Vector3.left, true);
-		
-		return check;
+		return CheckTheTrigger(_playerState.isClimbingUp, Vector3.left, true);
 	}
 
 	public bool CheckRightGround()
 	{
-		bool check = CheckTheTrigger(_playerState.isClimbingUp, Vector3.right, true);
-		
-		return check;
+		return CheckTheTrigger(_playerState.isClimbingUp, Vector3.right, true);
 	}
 	#endregion
 	
@@ -340,7 +320,7 @@ public class DetectCollider : MonoBehaviour
 		// ray parameters
 		float rayLength = 12.0f;
 		// A layer index; CastRay shifts it to the mask 1 << 9.
-		int layerMask = 9;
+		int layer = 9;
 
 		// cache variables
 		string groundDirectionText;
@@ -379,11 +359,11 @@ public class DetectCollider : MonoBehaviour
 		{
 		    if(tempDirection == Vector3.left)
 			{
-				result = CastRay(rayCenterRight, groundDirection, rayLength, groundDirectionText, layerMask);
+				result = CastRay(rayCenterRight, groundDirection, rayLength, groundDirectionText, layer);
 			}
 			else
 			{
-				result = CastRay(rayCenterLeft, wallDirection, rayLength, groundDirectionText, layerMask);
+				result = CastRay(rayCenterLeft, wallDirection, rayLength, groundDirectionText, layer);
 			}
 		}
 		else

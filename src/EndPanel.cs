@@ -666,8 +666,8 @@ public class EndPanel : BaseDialog
         }
 
         // Expects scene names as Level_N; any other name makes int.Parse throw here.
-        string[] odd = Application.loadedLevelName.ToString().Split('_');
-        int levelnum = int.Parse(odd[1]);
+        string[] nameParts = Application.loadedLevelName.Split('_');
+        int levelnum = int.Parse(nameParts[1]);
         if (levelnum > 3 && levelnum < 10 && (PlayerPrefs.GetInt("TryPlay")) == 1)
         {
             PlayerPrefs.SetInt("RestartGame", 1);
@@ -778,10 +778,8 @@ public class EndPanel : BaseDialog
     // 通关获得不同星数的维度统计
     void LevelEventFilter(int StarCount)
     {
-        string LevelName = Application.loadedLevelName;
-
         // Same Level_N naming rule; a name that is not a number throws.
-        int CurrentNum = int.Parse(LevelName.Replace("Level_", string.Empty));
+        int CurrentNum = int.Parse(Application.loadedLevelName.Replace("Level_", string.Empty));
         float splitnum = (float)CurrentNum / 5;
         int ChapterSelect = 0;
         // Levels are grouped five per chapter: 12 gives 2.4, so chapter 3; 10 gives chapter 2.
@@ -801,40 +799,40 @@ public class EndPanel : BaseDialog
 
         // Maps the level to its position 1 to 5 inside the chapter; levels 1 to 5 keep their own
         // number.
-        float Minutes = (float)CurrentNum;
-        if (Minutes == 6 || Minutes == 11 || Minutes == 16 || Minutes == 21 || Minutes == 26 || Minutes == 31 || Minutes == 36)
+        float levelInChapter = CurrentNum;
+        if (levelInChapter == 6 || levelInChapter == 11 || levelInChapter == 16 || levelInChapter == 21 || levelInChapter == 26 || levelInChapter == 31 || levelInChapter == 36)
         {
-            Minutes = 1;
+            levelInChapter = 1;
         }
-        else if (Minutes == 7 || Minutes == 12 || Minutes == 17 || Minutes == 22 || Minutes == 27 || Minutes == 32 || Minutes == 37)
+        else if (levelInChapter == 7 || levelInChapter == 12 || levelInChapter == 17 || levelInChapter == 22 || levelInChapter == 27 || levelInChapter == 32 || levelInChapter == 37)
         {
-            Minutes = 2;
+            levelInChapter = 2;
         }
-        else if (Minutes == 8 || Minutes == 13 || Minutes == 18 || Minutes == 23 || Minutes == 28 || Minutes == 33 || Minutes == 38)
+        else if (levelInChapter == 8 || levelInChapter == 13 || levelInChapter == 18 || levelInChapter == 23 || levelInChapter == 28 || levelInChapter == 33 || levelInChapter == 38)
         {
-            Minutes = 3;
+            levelInChapter = 3;
         }
-        else if (Minutes == 9 || Minutes == 14 || Minutes == 19 || Minutes == 24 || Minutes == 29 || Minutes == 34 || Minutes == 39)
+        else if (levelInChapter == 9 || levelInChapter == 14 || levelInChapter == 19 || levelInChapter == 24 || levelInChapter == 29 || levelInChapter == 34 || levelInChapter == 39)
         {
-            Minutes = 4;
+            levelInChapter = 4;
 
         }
-        else if (Minutes == 10 || Minutes == 15 || Minutes == 20 || Minutes == 25 || Minutes == 30 || Minutes == 35 || Minutes == 40)
+        else if (levelInChapter == 10 || levelInChapter == 15 || levelInChapter == 20 || levelInChapter == 25 || levelInChapter == 30 || levelInChapter == 35 || levelInChapter == 40)
         {
-            Minutes = 5;
+            levelInChapter = 5;
 
         }
         if (StarCount == 3)
         {
-            UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + Minutes + "关”" + "3星过关");
+            UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + levelInChapter + "关”" + "3星过关");
         }
         else if (StarCount == 2)
         {
-            UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + Minutes + "关”" + "2星过关");
+            UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + levelInChapter + "关”" + "2星过关");
         }
         else if (StarCount == 1)
         {
-            UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + Minutes + "关”" + "1星过关");
+            UnityHelper.Unity_EventStatistics("“第" + ChapterSelect + "章第" + levelInChapter + "关”" + "1星过关");
         }
     }
     #endregion

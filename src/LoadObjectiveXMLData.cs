@@ -95,7 +95,7 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 	/// </summary>
 	public static string ButtonName(string xmlName, string buttonName, string language)
 	{
-		string ObjectiveDescription = string.Empty;
+		string text = string.Empty;
 
 
 		XmlDocument xmlDocument = new XmlDocument ();
@@ -119,13 +119,13 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 			{
 				if(thisnode.Name==language)
 				{
-					ObjectiveDescription = thisnode.InnerText;
+					text = thisnode.InnerText;
 				}
 			}
 			
 		}
 		
-		return ObjectiveDescription;
+		return text;
 		
 	}
 	
@@ -136,14 +136,12 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 	/// </summary>
 	public static string ImageLinks (string contentName, string imageRatio)//contentName = "MoreScreenShotsLink" ; imageRatio = "2.167"
 	{
-		string link = ButtonName ("BasicTexts",contentName,"_" + imageRatio);
-		return link;
+		return ButtonName ("BasicTexts",contentName,"_" + imageRatio);
 	}
 	
 	public static string UrlName (string contentName)
 	{
-		string link = ButtonName ("BasicTexts",contentName,"url");
-		return link;
+		return ButtonName ("BasicTexts",contentName,"url");
 	}
 
 }

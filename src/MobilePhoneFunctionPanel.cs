@@ -18,7 +18,7 @@ public class MobilePhoneFunctionPanel : BaseDialog
     string[] LevelCount;
     public static MobilePhoneFunctionPanel instances;
 
-    string strKey;
+    string phoneNumber;
     string url;
     string ServerDatainfo;
 
@@ -36,8 +36,8 @@ public class MobilePhoneFunctionPanel : BaseDialog
 
     public void CloseExchangeWindow()
     {
-        strKey = inputText.text;
-        if (strKey == string.Empty)
+        phoneNumber = inputText.text;
+        if (phoneNumber == string.Empty)
         {
             if (UILocalization.instance.currentLanguage == "zh_cn")
                 tipsLable.text = "手机号码不能为空";
@@ -50,13 +50,13 @@ public class MobilePhoneFunctionPanel : BaseDialog
         else
         {
             // Only the length is checked, so any 11-character text is accepted.
-            if (strKey.Length == 11)
+            if (phoneNumber.Length == 11)
             {
                 if (UnityHelper.IsNetWork())
                 {
 
                     // The phone number is sent as both userid and mobile.
-                    url = GameConfig.MobilePhoneFunctionUrl + "userid=" + strKey + "&channel=" + UnityHelper.Current_GameID + "&gameid=Manuganu2&version="+UnityHelper.strVersion+"&type=OperatingActivities&attach=0&mobile=" +strKey;
+                    url = GameConfig.MobilePhoneFunctionUrl + "userid=" + phoneNumber + "&channel=" + UnityHelper.Current_GameID + "&gameid=Manuganu2&version="+UnityHelper.strVersion+"&type=OperatingActivities&attach=0&mobile=" +phoneNumber;
                     Debug.Log(url);
                     StartCoroutine(ToGetTheData());
                 }

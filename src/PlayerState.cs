@@ -235,9 +235,7 @@ public class PlayerState : MonoBehaviour
 				if (!_detectCollider.IsGroundedForJump() && !hittingTheWall &&
 					!rollToGround && state != CharacterState.Gliding && state != CharacterState.Swinging &&
 					state != CharacterState.JumpingFromRope && !isDead) {
-					if (_playerMotor.hitForwardTime == 0 || _playerMotor.hitForwardTime != 0) {
-						state = CharacterState.Falling;
-					}
+					state = CharacterState.Falling;
 				}
 			}
 		}
@@ -512,13 +510,13 @@ public class PlayerState : MonoBehaviour
 		}
 	}
 
-	private void ZPadJumpEnd(Vector3 x)
+	private void ZPadJumpEnd(Vector3 position)
 	{
 		mode = CharacterMode.Horizontal;
 		state = CharacterState.Falling;
 	}
 
-	private void ZPadJumpStart(float x, float y, bool z)
+	private void ZPadJumpStart(float vSpeed, float hSpeed, bool reverseDirection)
 	{
 		mode = CharacterMode.ZJumping;
 		state = CharacterState.ZJumping;

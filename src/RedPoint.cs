@@ -15,7 +15,7 @@ public class RedPoint : MonoBehaviour
     public Text tip2;
     public Text tip3;
 
-    public static bool DataStatic;
+    public static bool RewardDataStored;
 
     /// <summary>
     /// Field initializer runs before Awake, so the identifier and version are read once per
@@ -29,9 +29,9 @@ public class RedPoint : MonoBehaviour
     void Awake()
     {
         tip3.fontSize = 30;
-        // xx is a field initializer, so it is already built here; URLReward still holds the base
-        // URL without the random suffix added below.
-        tip3.text = "1:" + xx + " \n 2:" + URLReward;
+        // signInUrlText is a field initializer, so it is already built here; URLReward still holds
+        // the base URL without the random suffix added below.
+        tip3.text = "1:" + signInUrlText + " \n 2:" + URLReward;
         instance = this;
 
         // The three ranges give a numeric suffix of 6 to 8 digits, e.g. 7, 63 and 150 append
@@ -43,8 +43,8 @@ public class RedPoint : MonoBehaviour
         URLReward = GameConfig.SignInRewardUrl + x.ToString() + y.ToString() + z.ToString();
 
 
-        // With no network neither coroutine starts, so Adata and Bdata stay false and Update never
-        // opens the sign-in panel.
+        // With no network neither coroutine starts, so SignInStateLoaded and RewardDataLoaded stay
+        // false and Update never opens the sign-in panel.
         bool isNetWork = UnityHelper.Unity_IsNetWork(); //come from unity
 
         if (isNetWork)
@@ -57,7 +57,7 @@ public class RedPoint : MonoBehaviour
             UnityEngine.Debug.Log("URLReward:" + URLReward);
             // Cleared before the request so readers see false until the seven reward entries are
             // stored.
-            DataStatic = false;
+            RewardDataStored = false;
             StartCoroutine(GetRewardData());
         }
     }
@@ -71,7 +71,7 @@ public class RedPoint : MonoBehaviour
         StartCoroutine(GetServerData());
 
         UnityEngine.Debug.Log("URLReward:" + URLReward);
-        DataStatic = false;
+        RewardDataStored = false;
         StartCoroutine(GetRewardData());
     }
 
@@ -124,11 +124,11 @@ public class RedPoint : MonoBehaviour
     public Dictionary<string, object> ChildData5Day;
     public Dictionary<string, object> ChildData6Day;
     public Dictionary<string, object> ChildData7Day;
-    public bool Adata;
-    public bool Bdata;
+    public bool SignInStateLoaded;
+    public bool RewardDataLoaded;
     /// <summary>
     /// Expects a JSON object with "dates" and "enable"; a missing key or a non-numeric "dates"
-    /// throws and leaves Adata false.
+    /// throws and leaves SignInStateLoaded false.
     /// </summary>
     void ToGetServerDataParseJson(string ServerDatainfo)
     {
@@ -151,7 +151,7 @@ public class RedPoint : MonoBehaviour
             CloseRedPoint();
         }
         // Set last, so it is true only when parsing and saving both succeeded.
-        Adata = true;
+        SignInStateLoaded = true;
     }
 
 
@@ -182,7 +182,7 @@ public class RedPoint : MonoBehaviour
     }
     /// <summary>
     /// Expects a JSON array of at least seven objects with "day", "type" and "amount"; fewer
-    /// entries throw before DataStatic and Bdata are set.
+    /// entries throw before RewardDataStored and RewardDataLoaded are set.
     /// </summary>
     void ToGetRewardParseJson(string ServerDatainfo)
     {
@@ -219,8 +219,8 @@ public class RedPoint : MonoBehaviour
         ChildData7Day = (RewardData[6] as Dictionary<string, object>);
         PlayerPrefs.SetString("ChildData7Day", ChildData7Day["day"].ToString() + "|" + ChildData7Day["type"].ToString() + "|" + ChildData7Day["amount"].ToString());
        
-        DataStatic = true;
-        Bdata = true;
+        RewardDataStored = true;
+        RewardDataLoaded = true;
     }
 
     #endregion
@@ -229,7 +229,7 @@ public class RedPoint : MonoBehaviour
     /// Static, so after the panel opens once it stays closed until the process restarts.
     /// </summary>
     static int switchint = 1;//sw 接口1 开关方便测试 
-    string xx = GameConfig.SignInServerDataUrl + "\n userid=" + GameConfig.GetIdentifier() + "\n &channel=" + 
+    string signInUrlText = GameConfig.SignInServerDataUrl + "\n userid=" + GameConfig.GetIdentifier() + "\n &channel=" + 
                            UnityHelper.Current_GameID + "&gameid=Manuganu2&version=" + UnityHelper.strVersion;
 
     public static bool swit = true;
@@ -245,7 +245,7 @@ public class RedPoint : MonoBehaviour
             bool isNetWork = UnityHelper.Unity_IsNetWork();
             // Requires both coroutines to have parsed and no request to have failed, on the
             // MainMenu_0 scene only, with "enable" not "0".
-            if (isNetWork && switchint == 1 && Application.loadedLevelName == "MainMenu_0" && swit && PlayerPrefs.GetString("enable") != "0" && ServerError && Bdata && Adata)//获取网络结果
+            if (isNetWork && switchint == 1 && Application.loadedLevelName == "MainMenu_0" && swit && PlayerPrefs.GetString("enable") != "0" && ServerError && RewardDataLoaded && SignInStateLoaded)//获取网络结果
             {
                 UGUIManager.Instance.SingleOpenDialog(UGUIManager.DialogType.QiandaoPanel);
     

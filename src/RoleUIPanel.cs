@@ -22,7 +22,7 @@ public class RoleUIPanel : MonoBehaviour {
     public Text signText;//签到文本
 
     /// <summary>
-    /// Index 0 name, 1 skill, 2 lives container, 3 description, 4 price; ChangeRoleInfo and R write
+    /// Index 0 name, 1 skill, 2 lives container, 3 description, 4 price; ChangeRoleInfo and RefreshPriceText write
     /// these fixed slots, so at least five entries are required.
     /// </summary>
     public Text[] _RoleParamtxt;
@@ -123,11 +123,11 @@ public class RoleUIPanel : MonoBehaviour {
     {
         //订阅事件
         UnityHelper.OnBuyCharacterSuccess += OnBuyCharacterSuccess;
-        // R is subscribed alongside OnBuyCharacterSuccess so the price text switches to owned
+        // RefreshPriceText is subscribed alongside OnBuyCharacterSuccess so the price text switches to owned
         // after a purchase; both must be removed again in OnDisable.
-        UnityHelper.OnBuyCharacterSuccess += R;
+        UnityHelper.OnBuyCharacterSuccess += RefreshPriceText;
         UnityHelper.OnBuyBlueCoinsCharacterSuccess += OnBuyCharacterSuccess;
-        UnityHelper.OnBuyBlueCoinsCharacterSuccess += R;
+        UnityHelper.OnBuyBlueCoinsCharacterSuccess += RefreshPriceText;
         UnityHelper.OnBuyNewPlayerGiftSuccess += OnBuyYiYuanTryRoleGiftSuccess;
 
         RolesManager.OnChangeRoleEvent += OnAfterChangeRole;
@@ -139,9 +139,9 @@ public class RoleUIPanel : MonoBehaviour {
     void OnDisable() 
     {
         UnityHelper.OnBuyBlueCoinsCharacterSuccess -= OnBuyCharacterSuccess;
-        UnityHelper.OnBuyCharacterSuccess -= R;
+        UnityHelper.OnBuyCharacterSuccess -= RefreshPriceText;
         UnityHelper.OnBuyCharacterSuccess -= OnBuyCharacterSuccess;
-        UnityHelper.OnBuyBlueCoinsCharacterSuccess -= R;
+        UnityHelper.OnBuyBlueCoinsCharacterSuccess -= RefreshPriceText;
         UnityHelper.OnBuyNewPlayerGiftSuccess -= OnBuyYiYuanTryRoleGiftSuccess;
         UnityHelper.OnBuyFamilyGiftSuccess -= ChangeBuyButton;
         RolesManager.OnChangeRoleEvent -= OnAfterChangeRole;
@@ -370,8 +370,7 @@ public class RoleUIPanel : MonoBehaviour {
             // this loop indexes it.
             for (int i = 0; i < _lifeGameobj.transform.childCount; i++)
             {
-                GameObject a = _lifeGameobj.transform.GetChild(i).gameObject;
-                Destroy(a);
+                Destroy(_lifeGameobj.transform.GetChild(i).gameObject);
             }
         }
 
@@ -382,7 +381,7 @@ public class RoleUIPanel : MonoBehaviour {
             GameObject _obj;
             if (_lifeGameobj != null)
             {
-                _obj = Instantiate((ShengMingImg as Graphic).gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                _obj = Instantiate(ShengMingImg.gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 _obj.transform.SetParent(_lifeGameobj.transform, false);
                 _obj.GetComponent<RectTransform>().transform.localScale = new Vector3(0.5f, 0.5f, 1);
             }
@@ -393,7 +392,7 @@ public class RoleUIPanel : MonoBehaviour {
     /// <summary>
     /// 价格
     /// </summary>
-    public void R() 
+    public void RefreshPriceText() 
     {
         if (RolesManager._instance.CheckLockPlayerModel(RolesManager._instance.CurrentRole) == false)
         {

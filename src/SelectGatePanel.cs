@@ -11,7 +11,7 @@ public class SelectGatePanel : BaseDialog
 	private int dateNowHour;//当前时间;小时
 	private int dateNowMinute;//当前时间;分钟
 
-	private static int AtaTime = 0;
+	private static int localTimeSavedCount = 0;
 
 
 	public Text VitValue;
@@ -34,13 +34,13 @@ public class SelectGatePanel : BaseDialog
 			openGiftBag = "24";
 		}
 
-		// AtaTime is static, so it lives for the whole process rather than per panel instance.
+		// localTimeSavedCount is static, so it lives for the whole process rather than per panel instance.
 		// LocalTimeData is therefore written only on the first Start after launch, even if the
 		// panel is opened again.
-		if (AtaTime == 0)
+		if (localTimeSavedCount == 0)
 		{
 			PlayerPrefs.SetInt("LocalTimeData", dateNowHour);
-			AtaTime++;
+			localTimeSavedCount++;
 		}
 
 		String regionSwitch = PlayerPrefs.GetString("RegionSwitch");

@@ -47,9 +47,9 @@ public class SwimModeFogEdit : MonoBehaviour
 	/// True moves toward the override fog (-10 to 150, blue-green), false back to the captured
 	/// values. StopAllCoroutines first, so that two transitions never fight over RenderSettings.
 	/// </summary>
-	void Swim(bool canFly)
+	void Swim(bool canSwim)
 	{
-		if (canFly)
+		if (canSwim)
 		{
 			StopAllCoroutines();
 			StartCoroutine(FogTransition(_overrideStart, _overrideEnd, _overrideColor));

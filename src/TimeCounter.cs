@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class TimeCounter : MonoBehaviour
 {
-	public Text secondsText;
+	public Text minutesText;
 
 	/// <summary>
 	/// This flag is static, so once any counter starts it stays true for every instance until set
@@ -11,7 +11,7 @@ public class TimeCounter : MonoBehaviour
 	/// </summary>
 	public static bool _canCountDown = false;
 
-	private Text _spriteText;
+	private Text _secondsText;
     private float _elapsedTimeSeconds;
     private int _roundedSeconds;
 
@@ -21,10 +21,10 @@ public class TimeCounter : MonoBehaviour
 
 	void Awake()
 	{
-		secondsText = secondsText.GetComponent<Text>();
-		secondsText.text = "00";
-		_spriteText = GetComponent<Text>();
-		_spriteText.text = "00";
+		minutesText = minutesText.GetComponent<Text>();
+		minutesText.text = "00";
+		_secondsText = GetComponent<Text>();
+		_secondsText.text = "00";
 	}
 	
 	private void OnEnable()
@@ -48,10 +48,8 @@ public class TimeCounter : MonoBehaviour
 			_txtSeconds = _roundedSeconds % 60;
 			_txtMinutes = _roundedSeconds / 60;
 			
-			_spriteText.text = string.Format("{0:00}", _txtSeconds);
-			// Despite its name, secondsText shows minutes, and the component's own text shows
-			// seconds.
-			secondsText.text = string.Format("{0:00}", _txtMinutes);
+			_secondsText.text = string.Format("{0:00}", _txtSeconds);
+			minutesText.text = string.Format("{0:00}", _txtMinutes);
 		}
 	}
 	

@@ -207,7 +207,7 @@ public class UGUIManager : MonoBehaviour {
                 else
                 {
                     Debug.Log("走游戏以前的默认开关数据");
-                    PlayerPrefs.SetString(item.Key, item.Value.ToString());
+                    PlayerPrefs.SetString(item.Key, item.Value);
                 }
             }
         }
@@ -336,7 +336,7 @@ public class UGUIManager : MonoBehaviour {
                     }
                     else
                     {
-                        PlayerPrefs.SetString(item.Key, item.Value.ToString());
+                        PlayerPrefs.SetString(item.Key, item.Value);
                         Debug.Log("走游戏以前的默认开关数据");
                     }
                 }
@@ -369,7 +369,7 @@ public class UGUIManager : MonoBehaviour {
         StartCoroutine(WaitSleep());
         mainCam = Camera.main;
         // The menu camera starts limited to mainCameraLayer.
-        mainCam.cullingMask = (int)mainCameraLayer;
+        mainCam.cullingMask = mainCameraLayer;
         // The countdown stays off until something else enables it.
         TimeCounter._canCountDown = false;
     }
@@ -462,12 +462,12 @@ public class UGUIManager : MonoBehaviour {
     private GameObject DialogOpen(GameObject obj)
     {
         GameObject t_Create = (GameObject)GameObject.Instantiate(obj);
-        RectTransform t_Crea = t_Create.GetComponent<RectTransform>();
+        RectTransform t_Rect = t_Create.GetComponent<RectTransform>();
         // This needs a scene object named "Canvas".
-        t_Crea.SetParent(GameObject.Find("Canvas").transform);
+        t_Rect.SetParent(GameObject.Find("Canvas").transform);
         // A zero sizeDelta makes the panel exactly fill the Canvas only when the prefab uses
         // stretch anchors.
-        t_Crea.sizeDelta = new Vector2(0, 0);
+        t_Rect.sizeDelta = new Vector2(0, 0);
         // SetParent keeps the world scale by default, so the local scale is reset to 1 after
         // parenting.
         t_Create.transform.localScale = Vector3.one;
@@ -541,7 +541,6 @@ public class UGUIManager : MonoBehaviour {
     /// 清除所有的对话框和面板
     /// </summary>
     public void Clear() {
-        int num = mDialogsList.Count;
         for (int i = 0; i < mDialogsList.Count; i++)
         {
             GameObject obj = mDialogsList[i];

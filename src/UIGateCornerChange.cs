@@ -6,17 +6,17 @@ using UnityEngine.UI;
 public class UIGateCornerChange : MonoBehaviour {
 
     public Sprite[] corners;    //顺序LT,RT,LB,RB
-    public static bool isLocked;
+    public static bool isUnlocked;
     void Start()
     {
         int cornerIndex = ScrollGate.scrollIndex;
         int indexLock = PlayerPrefs.GetInt("Show_Unlock_Index", 0);
         // Overwrites the scroll index; integer division means indexes 4 to 8 give 1, e.g. 9 gives
         // 2.
-        cornerIndex = Mathf.FloorToInt((indexLock + 1) / 5);
+        cornerIndex = (indexLock + 1) / 5;
 
-        // When not locked, sprite 0 is used whatever the index.
-        if(!isLocked)
+        // While the gate is locked, sprite 0 is used whatever the index.
+        if(!isUnlocked)
         {
             CornerChange(0);
             return;
@@ -53,10 +53,10 @@ public class UIGateCornerChange : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reset on disable so the locked look applies only while this object stays active.
+    /// Reset on disable so the unlocked look applies only while this object stays active.
     /// </summary>
     void OnDisable()
     {
-        isLocked = false;
+        isUnlocked = false;
     }
 }

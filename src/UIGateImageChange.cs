@@ -17,7 +17,7 @@ public class UIGateImageChange : MonoBehaviour {
     private bool isLighten;
     private Image spriteSelf;
     private int _savedStarCount;//星级
-    private int lastLevelStarCount;
+    private int previousLevelNum;
     // Use this for initialization
     void Start()
     {
@@ -31,7 +31,7 @@ public class UIGateImageChange : MonoBehaviour {
         if (gateImageNum == 0)
         {
             levelNum.text = currentGateNum.ToString();
-            lastLevelStarCount = currentGateNum - 1;
+            previousLevelNum = currentGateNum - 1;
         }
            
         else
@@ -39,7 +39,7 @@ public class UIGateImageChange : MonoBehaviour {
             // Page 0 shows the bare gate number; other pages add ten per page, so page 2, gate 3
             // shows "23" and checks level 22 for stars, and page 1, gate 10 shows "20".
             levelNum.text = (gateImageNum * 10 + currentGateNum).ToString();
-            lastLevelStarCount = gateImageNum * 10 + currentGateNum - 1;
+            previousLevelNum = gateImageNum * 10 + currentGateNum - 1;
         }
         string levelStr = "Level_" + levelNum.text;
 
@@ -61,7 +61,7 @@ public class UIGateImageChange : MonoBehaviour {
         // level.
         if (currentGateNum > 1)
         {
-            int lastLevelStar = GetSaveData.LevelStar("Level_" + lastLevelStarCount.ToString());
+            int lastLevelStar = GetSaveData.LevelStar("Level_" + previousLevelNum.ToString());
             if (lastLevelStar >= 1)
             {
                 MaskLight();

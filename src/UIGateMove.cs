@@ -14,7 +14,7 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     public Image sceneImaege;
     public Material lightLogoMat;
     public int currentGateNum;
-    public List<Sprite> tex1;
+    public List<Sprite> allGateList;
     public GameObject[] starImage;
     public Text levelNum;
     public Material grayMask;
@@ -37,11 +37,11 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     private bool isLighten;
     private Image spriteSelf;
     private int _savedStarCount;//星级
-    private int lastLevelStarCount;  //最后一关
+    private int previousLevelNum;  //最后一关
     public static bool isClick;
     private int levelFirstNum;
     private int levelCount;
-    private bool isLockedLevel = false;
+    private bool isUnlockedLevel = false;
     public Text text_TryPlay;
     private Vector2 startPos;
     private Vector2 endPos;
@@ -49,7 +49,7 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     void Awake()
     {
         // Thumbnails are shared from UGUIManager and indexed by absolute level minus one.
-        tex1 = UGUIManager.Instance.allGateList;
+        allGateList = UGUIManager.Instance.allGateList;
     }
     // Use this for initialization
 	void Start () {
@@ -80,19 +80,17 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
         // Absolute level is page base times 10 plus gate, for example base 2, gate 4 gives 24; the
         // previous level is 23.
         levelNum.text = ((levelFirstNum * 10) + currentGateNum).ToString();
-        lastLevelStarCount = int.Parse(levelNum.text) - 1;
+        previousLevelNum = int.Parse(levelNum.text) - 1;
         levelCount = int.Parse(levelNum.text);
 
 
-        // isLockedLevel actually holds true when the level's "_Unlock" flag is 1, meaning the
-        // level is open.
-        isLockedLevel = PlayerPrefs.GetInt("Level_" + levelCount + "_Unlock", 0) == 1 ? true : false;
+        isUnlockedLevel = PlayerPrefs.GetInt("Level_" + levelCount + "_Unlock", 0) == 1 ? true : false;
         updateSpecialLock(levelCount);
         // Every tenth level is a boss level and gets the corner and a looping shake on its head.
         if (levelCount%10 == 0 && bossHead != null && corner != null)
         {
             corner.SetActive(true);
-            UIGateCornerChange.isLocked = isLockedLevel;
+            UIGateCornerChange.isUnlocked = isUnlockedLevel;
             bossHead.gameObject.SetActive(true);
             bossHead.transform.DOShakeRotation(0.5f, 10, 10, 90f).SetLoops(-1, LoopType.Yoyo);
         }
@@ -104,7 +102,7 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     public void updateSpecialLock(int levelId)
     {
         // Only levels already flagged open are rechecked.
-        if (!isLockedLevel) return;
+        if (!isUnlockedLevel) return;
         //world1-boss关卡特殊处理解锁条件
         if (levelId == 4 || levelId == 14 || levelId == 24 || levelId == 34)
         {
@@ -112,25 +110,25 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
             int worldStarCount = GetSaveData.WorldTotalStar(1, 40);
             if (worldStarCount >= requireStar)
             {
-                isLockedLevel = true;
+                isUnlockedLevel = true;
             }
             else
             {
-                isLockedLevel = false;
+                isUnlockedLevel = false;
             }
         }
     }
 
     public void ChangeGateImage()
     {
-        grayImage[1].sprite = tex1[levelFirstNum * 10 + currentGateNum - 1];
+        grayImage[1].sprite = allGateList[levelFirstNum * 10 + currentGateNum - 1];
 
     }
 
     private void Mask()
     {
         // Open levels and level 1 are lit; every other level keeps its gray materials.
-        if (isLockedLevel)
+        if (isUnlockedLevel)
         {
             MaskLight();
         }
@@ -210,7 +208,7 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
                 {
                     currentTotalStars.color = Color.red;
                     targetTotalStars.color = Color.red;
-                    totalStarsSlash.GetComponent<Image>().color = Color.red;
+                    totalStarsSlash.color = Color.red;
                     totalStarsNone.SetActive(true);
                 }
             }
@@ -241,8 +239,7 @@ public class UIGateMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
         // ignored.
         if (isClickLevelTexture)
         {
-            int currentLevel = this.levelCount;
-            int requireStar = UGUIManager.Instance.TargetLevelStarsNum(currentLevel);
+            int requireStar = UGUIManager.Instance.TargetLevelStarsNum(levelCount);
             int currentStar = GetSaveData.WorldTotalStar(1, 40);
             bool itemAcheive6 = PlayerPrefs.GetString("com.alvara.manuganu2.item6") == "true";
             if (isLighten)

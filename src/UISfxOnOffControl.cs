@@ -17,7 +17,7 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
     {
         int saveData = PlayerPrefs.GetInt("MuteSfx",0);
         colorSelf = Color.white;
-        MusicOnOff(saveData);
+        SfxOnOff(saveData);
     }
 
     bool isEnabelSfx;
@@ -26,13 +26,13 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
         // Relies on Start having synced isEnabelSfx from the saved setting.
         isEnabelSfx = !isEnabelSfx;
         if (isEnabelSfx)
-            MusicOnOff(0);
+            SfxOnOff(0);
         else
-            MusicOnOff(1);
+            SfxOnOff(1);
         UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
     }
 
-    private void MusicOnOff(int date)
+    private void SfxOnOff(int date)
     {
         if (date == 0)
         {

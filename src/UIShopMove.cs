@@ -59,7 +59,7 @@ public class UIShopMove : MonoBehaviour {
             // all 1.
             if (PlayerPrefs.GetString("AllleLevelAltar_Level_12") == "true")
             {
-                All(4);
+                MarkPurchased(4);
             }
         }
         else if (type == ShopType.ChangWan)
@@ -71,7 +71,7 @@ public class UIShopMove : MonoBehaviour {
             buyItemID = "com.alvara.manuganu2.item6";
             if (PlayerPrefs.GetString("com.alvara.manuganu2.item6") == "true")
             {
-                All(2);
+                MarkPurchased(2);
             }
         }
         else if (type == ShopType.Family)
@@ -83,7 +83,7 @@ public class UIShopMove : MonoBehaviour {
             buyItemID = "com.alvara.manuganu2.item8";
             if (PlayerPrefs.GetString("com.alvara.manuganu2.item8") == "true" || (PlayerPrefs.GetInt("com.alvara.manuganu2.item9") == 1 && PlayerPrefs.GetInt("com.alvara.manuganu2.item10") == 1 && PlayerPrefs.GetInt("com.alvara.manuganu2.item11") == 1))
             {
-                All(3);
+                MarkPurchased(3);
             }
         }
         else if (type == ShopType.NewPalyer)
@@ -95,7 +95,7 @@ public class UIShopMove : MonoBehaviour {
             buyItemID = "com.alvara.manuganu2.item12";
             if (PlayerPrefs.GetInt("com.alvara.manuganu2.item12") == 2 || PlayerPrefs.GetInt("com.alvara.manuganu2.item12") == 1)
             {
-                All(1);
+                MarkPurchased(1);
             }
         }
         else if (type == ShopType.DoubleBeiBeiBi)
@@ -107,7 +107,7 @@ public class UIShopMove : MonoBehaviour {
             buyItemID = "com.alvara.manuganu2.item13";
             if (PlayerPrefs.GetString("OpenAllDoubleCoin") == "true")
             {
-                All(5);
+                MarkPurchased(5);
             }
         }
         else if (type == ShopType.BeiBeiBiDai)
@@ -123,7 +123,7 @@ public class UIShopMove : MonoBehaviour {
     public void ClickButton()
     {
         // The "已购买" label doubles as the owned check, so this test must change together with the
-        // text set in All.
+        // text set in MarkPurchased.
         if (_MyText.text == "已购买")
         {
             return;
@@ -155,7 +155,7 @@ public class UIShopMove : MonoBehaviour {
             UnityHelper.Unity_Billing(buyItemID);
         }
     }
-    public void All(int type)
+    public void MarkPurchased(int type)
     {
         // The type argument is only logged. Greying needs NoColor and all four _My fields
         // assigned.

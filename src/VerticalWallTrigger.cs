@@ -24,13 +24,13 @@ public class VerticalWallTrigger : MonoBehaviour
 		MeshFilter[] _meshFilters = new MeshFilter[transform.parent.childCount-1];
 		int _cnt = _meshFilters.Length;
 		
-		Transform[] _tFl = transform.parent.GetChildsByName();
+		Transform[] _children = transform.parent.GetChildsByName();
 		int i = 0;
 		for (int j = 0; j < transform.parent.childCount; j++)
 		{
-			if (_tFl[j].childCount > 0)
+			if (_children[j].childCount > 0)
 			{
-				_meshFilters[i] = _tFl[j].GetChildByName(0).gameObject.GetComponentInChildren<MeshFilter>();
+				_meshFilters[i] = _children[j].GetChildByName(0).gameObject.GetComponentInChildren<MeshFilter>();
 				i++;
 			}
 		}
