@@ -46,7 +46,7 @@ public static class MenuScene
 		// The start panel is in the scene; the manager lists it as the open dialog, so opening
 		// another panel closes it and going back opens it anew.
 		GameObject start = ui.mDialogsPrefabs.Find(p => p.GetComponent<BaseDialog>().dialogType == UGUIManager.DialogType.StartPanel);
-		GameObject panel = (GameObject)Object.Instantiate(start);
+		GameObject panel = Object.Instantiate(start);
 		panel.name = start.name;
 		panel.transform.SetParent(canvas.transform, false);
 		ui.mDialogsList.Add(panel);

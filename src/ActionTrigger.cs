@@ -38,8 +38,7 @@ public class ActionTrigger : MonoBehaviour
     void Awake() 
     {
         // Requires a sibling named _ObjectToAnimate under the same parent; Awake throws otherwise.
-        GameObject objectToAnimate = transform.parent.FindChild("_ObjectToAnimate").gameObject;
-        _objectToAnimate = objectToAnimate.transform.GetChildsByName();
+        _objectToAnimate = transform.parent.FindChild("_ObjectToAnimate").GetChildsByName();
 
         _startPosition = new Vector3[_objectToAnimate.Length];
 

@@ -41,9 +41,7 @@ public class BossDeath : MonoBehaviour {
     /// </summary>
     void DisableMesh()
     {
-        MeshRenderer[] _m = gameObject.GetComponentsInChildren< MeshRenderer>();
-
-        foreach (MeshRenderer item in _m)
+        foreach (MeshRenderer item in gameObject.GetComponentsInChildren< MeshRenderer>())
         {
             item.enabled = false;
         }

@@ -96,11 +96,11 @@ public class Boss_3_Follow : MonoBehaviour
 	
 	void LateUpdate () {
 		// The mesh always faces back along the path, whatever direction the path points.
-		_mesh.transform.eulerAngles = new Vector3(0,180,0);
+		_mesh.eulerAngles = new Vector3(0,180,0);
 		var newPos = _transform.position;
 		// Keeps the boss at least 25 units ahead on x, overriding path movement that would bring
 		// it closer.
-		newPos.x = Mathf.Max(_player.transform.position.x + _maxDistanceThreshold,_transform.position.x);
+		newPos.x = Mathf.Max(_player.position.x + _maxDistanceThreshold,_transform.position.x);
 		_transform.position = newPos;
 	}
 	

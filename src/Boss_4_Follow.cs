@@ -109,8 +109,8 @@ public class Boss_4_Follow : MonoBehaviour
 
 		// Keeps the boss at least 5 units ahead on x except while dead or under a speed override.
 		if (!_playerIsDead && !_overrideSpeed) {   //the monster position not playerposition	
-			if(_transform.position.x - _player.position.x < 5f) {
-				_transform.position = _player.position + Vector3.right * 5f;
+			if(_transform.position.x - _player.position.x < _reverseDistanceThreshold) {
+				_transform.position = _player.position + Vector3.right * _reverseDistanceThreshold;
 			}
 		}
 	}

@@ -27,7 +27,7 @@ public class CharacterSpawner : MonoBehaviour
 		
 		// Level names must contain an underscore with an integer after the first one, otherwise
 		// Split or int.Parse throws and no hero is spawned.
-		var strarr = Application.loadedLevelName.ToString().Split('_');
+		var strarr = Application.loadedLevelName.Split('_');
 		LevelNum = int.Parse(strarr[1]);
 
 	

@@ -119,8 +119,6 @@ public class CheckPointTrigger : MonoBehaviour{
 
 			var playerDirection = col.GetComponent<PlayerMotor>().rotDirection;
 
-            string[] levelNameSplited = Application.loadedLevelName.Split('_');
-
             // The static flag is set before the events are raised, so handlers already see it as
             // true.
             ResurrectionPointsSwitch = true;

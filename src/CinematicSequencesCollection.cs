@@ -18,10 +18,10 @@ public class CinematicSequencesCollection : MonoBehaviour{
         // plays.
         if (PlayerPrefs.GetString("11_level_Animation") == "false")
         {
-            _BossObject.gameObject.SetActive(false);
-            _CheckPoint.gameObject.SetActive(false);
-            _ThePlatform.gameObject.SetActive(false);
-            _Tutorials_Level_11.gameObject.SetActive(true);
+            _BossObject.SetActive(false);
+            _CheckPoint.SetActive(false);
+            _ThePlatform.SetActive(false);
+            _Tutorials_Level_11.SetActive(true);
             // Without the intro the player spawns near the level start. With it, the spawn is
             // placed further on at (266, 35).
             _SpawnPoint.transform.localPosition = new Vector3(16, 18, 0);
@@ -29,10 +29,10 @@ public class CinematicSequencesCollection : MonoBehaviour{
         else
         {
             _SpawnPoint.transform.localPosition = new Vector3(266, 35, 0);
-            _BossObject.gameObject.SetActive(true);
-            _ThePlatform.gameObject.SetActive(true);
-            _CheckPoint.gameObject.SetActive(true);
-            _Tutorials_Level_11.gameObject.SetActive(false);
+            _BossObject.SetActive(true);
+            _ThePlatform.SetActive(true);
+            _CheckPoint.SetActive(true);
+            _Tutorials_Level_11.SetActive(false);
         }
     }
 
@@ -46,13 +46,13 @@ public class CinematicSequencesCollection : MonoBehaviour{
         {
             playerMeshRenderer.enabled = true;
             GameObject.Find("GamePanel(Clone)").SetActive(true);
-            _CheckPointTriggerTrigger.gameObject.SetActive(true);
+            _CheckPointTriggerTrigger.SetActive(true);
         }
         else
         {
             // During the intro the game UI, the checkpoint trigger and the hero mesh are hidden.
             GameObject.Find("GamePanel(Clone)").SetActive(false);
-            _CheckPointTriggerTrigger.gameObject.SetActive(false);
+            _CheckPointTriggerTrigger.SetActive(false);
             playerMeshRenderer.enabled = false;
         }
 	}

@@ -4,10 +4,6 @@ using UnityEngine;
 /// </summary>
 public class ExitPanel : BaseDialog
 {
-	public ExitPanel ()
-	{
-	}
-	
 	void Start ()
 	{
 	}

@@ -8,9 +8,6 @@ public class FamilyGiftBagDialog : BaseDialog {
 	//只能有一个实例！
 	public static FamilyGiftBagDialog  instances;
 
-	public  FamilyGiftBagDialog(){
-	}
-
 	void Start(){
 		// The static reference is overwritten by whichever dialog starts last.
 		instances = this;

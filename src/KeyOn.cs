@@ -28,13 +28,12 @@ public class KeyOn : MonoBehaviour, IPointerClickHandler {
         }
 
         // Counts the unlock flags of levels 1 to 40, plus one for the first level. Five levels
-        // make a chapter: 11 gives (11-1)/5 = 2, so chapter 3. The integer division happens before
-        // the float cast, so FloorToInt changes nothing.
+        // make a chapter: 11 gives (11-1)/5 = 2, so chapter 3.
         int levels = 1;
         for (int i = 1; i < 41; i++) {
             levels += PlayerPrefs.GetInt("Level_" + i.ToString() + "_Unlock", 0);
         }
-        int currentChapter = (Mathf.FloorToInt((float)((levels - 1) / 5)) + 1);
+        int currentChapter = (levels - 1) / 5 + 1;
         string chapter = currentChapter.ToString();
         if (UILocalization.instance.currentLanguage == "zh_cn")
         {

@@ -38,7 +38,7 @@ public class MedallionCoinCounter : MonoBehaviour
 		_text.text = "0";
 		_root = transform.parent;
 		// Shifts the parent down 2.2 units once when the counter starts.
-		_root.transform.localPosition -= Vector3.up * 2.2f;
+		_root.localPosition -= Vector3.up * 2.2f;
 	}
 	
 	private void CollectMedallion()

@@ -73,12 +73,9 @@ public class PathGenerator : MonoBehaviour
 
 	Transform[] GetTransforms()
 	{
-		Transform[] _childs = 
-				transform
+		return transform
 				.parent
 				.GetChildsByComponent("Waypoint");
-				
-		return _childs;
 	}
 
 	/// <summary>
@@ -199,7 +196,6 @@ public class PathGenerator : MonoBehaviour
 		Vector3 _p0 = controlPoints[0].position;
 		Vector3 _p1 = controlPoints[controlPoints.Length-1].position;
 		
-		float _distance = Vector3.Distance(_p0, _p1);
-		return _distance;
+		return Vector3.Distance(_p0, _p1);
 	}
 }

@@ -59,7 +59,7 @@ public class PlayerIncrease : MonoBehaviour {
 
 	public void Player_Increase(Vector3 scele)
 	{
-		Character_xiaohai.transform.localScale=new Vector3(scele.x,scele.y,scele.z);
+		Character_xiaohai.transform.localScale=scele;
 	}
 
 	/// <summary>

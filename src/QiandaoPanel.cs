@@ -323,7 +323,7 @@ public class QiandaoPanel : BaseDialog
     public void ClickToCheck(GameObject Obj)
     {
         // The slot's GameObject name must be its numeric zero-based index, or int.Parse throws.
-        index = int.Parse(Obj.transform.gameObject.name.ToString());
+        index = int.Parse(Obj.name);
         if (UnityHelper.IsNetWork())
         {
             StartCoroutine(SendSignInData() );

@@ -38,8 +38,7 @@ public class RolesManager : MonoBehaviour
 	/// </summary>
 	public EnumPlayerRoleModelType CurrentRole {
 		get {
-			EnumPlayerRoleModelType temp = ((EnumPlayerRoleModelType)PlayerPrefs.GetInt(currentRoleKey,0));
-			return temp;
+			return (EnumPlayerRoleModelType)PlayerPrefs.GetInt(currentRoleKey,0);
 		}
 		set {
 			_currentRole = value;
@@ -58,8 +57,7 @@ public class RolesManager : MonoBehaviour
 		get {
 			string key = CurrentRole.ToString();
 			key += currentSkinKey;
-			EnumRoleSkinType temp =(EnumRoleSkinType)PlayerPrefs.GetInt (key, 0);
-			return temp;
+			return (EnumRoleSkinType)PlayerPrefs.GetInt (key, 0);
 		}
 		set {
 			string key = CurrentRole.ToString();
@@ -235,8 +233,7 @@ public class RolesManager : MonoBehaviour
 
 			resObj.transform.localScale = Vector3.one;
 
-			PlayerModel modelInfo = resObj.GetComponent<PlayerModel>();
-			currentModelInfo = modelInfo;
+			currentModelInfo = resObj.GetComponent<PlayerModel>();
 
 
 		}

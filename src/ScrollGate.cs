@@ -54,8 +54,8 @@ public class ScrollGate : MonoBehaviour {
         uiCamera = GameObject.FindWithTag("GuiCamera").GetComponent<Camera>();
         // Mask corners are read in screen space once at Start, so a later resolution change is not
         // reflected.
-        leftUp = uiCamera.WorldToScreenPoint(leftUpRectMask.transform.position);
-        rightDown = uiCamera.WorldToScreenPoint(RightDownRectMask.transform.position);
+        leftUp = uiCamera.WorldToScreenPoint(leftUpRectMask.position);
+        rightDown = uiCamera.WorldToScreenPoint(RightDownRectMask.position);
 
         startScreenPos = new Vector2();
         endScreenPos = new Vector2();
@@ -159,8 +159,7 @@ public class ScrollGate : MonoBehaviour {
 	void TextChange(int num){
         starsObj.SetActive (true);
         
-        int currentStar = GetSaveData.totalStar; ;
-        currentStars.text = currentStar.ToString();
+        currentStars.text = GetSaveData.totalStar.ToString();
 
         int unlockNum = 0;
         //计算 当前关卡数

@@ -18,10 +18,7 @@ public class StaticManager : UnitySingleton<StaticManager>
 	/// </summary>
 	public int TargetLevelStarsNum(int num)
 	{
-		int starTargetLevelNum = 0;
-		starTargetLevelNum = (num -1) * 2;
-
-		return starTargetLevelNum;
+		return (num -1) * 2;
 	}
 	#endregion
 }

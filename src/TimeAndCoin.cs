@@ -16,9 +16,8 @@ public class TimeAndCoin : MonoBehaviour
 
         int minutes = Mathf.FloorToInt(_time / 60F);
         // For example, 135 seconds gives 02:15.
-        int seconds = Mathf.FloorToInt(_time - minutes * 60);
-        string formattedTime = string.Format("{0:00}:{1:00}", minutes, seconds);
-        timeText.text = formattedTime;
+        int seconds = _time - minutes * 60;
+        timeText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 
         int blueStoneCount = LoadObjectiveXMLData.LoadFromXml(UnitySingleton<GameManager>.Instance.levelName, "blueStone"); 
         blueCoinText.text = blueStoneCount.ToString();

@@ -72,7 +72,7 @@ public class UIRenew : MonoBehaviour, IEventSystemHandler, IPointerEnterHandler,
     public void OpenDialog(string Key)
     {
         // Key is looked up in UILocalization, for example "Message/NoNetwork".
-        Centext.text = UILocalization.instance.Get("" +Key+ "");
+        Centext.text = UILocalization.instance.Get(Key);
         dialog.gameObject.SetActive(true);
         dialog.GetComponent<CanvasGroup>().DOFade(1, 0.5f).SetEase(Ease.OutQuad);
     }

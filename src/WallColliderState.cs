@@ -12,20 +12,17 @@ public class WallColliderState : MonoBehaviour
 	{
 		if (hideWallCollider)
 		{
-			GameObject _wall = transform.FindChild("_Collider").gameObject;
-			GameObject.Destroy(_wall);
+			GameObject.Destroy(transform.FindChild("_Collider").gameObject);
 		}
 
 		if (hideBlocker)
 		{
-			GameObject _wall = transform.FindChild("_Blocker").gameObject;
-			GameObject.Destroy(_wall);
+			GameObject.Destroy(transform.FindChild("_Blocker").gameObject);
 		}
 
 		if (hideGrounder)
 		{
-			GameObject _wall = transform.FindChild("_Grounder").gameObject;
-			GameObject.Destroy(_wall);
+			GameObject.Destroy(transform.FindChild("_Grounder").gameObject);
 		}
 
 		if (!hideWallCollider && !hideBlocker && !hideGrounder)

@@ -46,7 +46,7 @@ public class ZJumpingPad : MonoBehaviour{
 	private void Awake(){
         // The parent must have children named ZJumpingPad_EndTrigger, _Mushroom and _Leafs,
         // otherwise Awake throws.
-        _zJumpEnd = transform.parent.FindChild("ZJumpingPad_EndTrigger").transform;
+        _zJumpEnd = transform.parent.FindChild("ZJumpingPad_EndTrigger");
 
         _zJumpPadMushroomAnimation = transform.parent.FindChild("_Mushroom").gameObject.GetComponentInChildren<Animation>();
         _bigLeafAnimation = transform.parent.FindChild("_Leafs").GetComponentsInChildren<Animation>();
