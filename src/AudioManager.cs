@@ -30,7 +30,7 @@ public class AudioManager : UnitySingleton<AudioManager>
 	}
 
 	/// <summary>
-	/// The callers' last flag (true but at one call) shows no meaning, so it is not used.
+	/// The last parameter, flag, is not used.
 	/// </summary>
 	public AudioSource PlaySFX(AudioClip clip, SoundType type = SoundType.SFX, float volume = 1f, float pitch = 1f, bool flag = true)
 	{
@@ -77,8 +77,8 @@ public class AudioManager : UnitySingleton<AudioManager>
 	}
 
 	/// <summary>
-	/// Fades the music to volume (musicOn) or to silence over duration seconds of real time. The
-	/// only caller keeps the effects on (sfxOn true), so they are left as they are.
+	/// Fades the music to volume (musicOn) or to silence over duration seconds of real time. sfxOn
+	/// is not used: the effects are left as they are.
 	/// </summary>
 	public void CrossFade(bool musicOn, bool sfxOn, float duration, float volume)
 	{

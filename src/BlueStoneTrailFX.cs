@@ -38,7 +38,7 @@ public class BlueStoneTrailFX : MonoBehaviour
         float _rndX = Random.Range(-60 , 60);
         Vector3 _newRot = new Vector3(_rndX , _transform.eulerAngles.y , _transform.eulerAngles.z);
 
-        _transform.eulerAngles = _newRot; // Random yΟΕnΟΦ daΟßada paramΡ±z
+        _transform.eulerAngles = _newRot; // Random yönü daçada paramız
 
         // At speed 40 for 0.75 s the trail travels about 30 units.
         while (_t < _duration)
@@ -60,11 +60,11 @@ public class BlueStoneTrailFX : MonoBehaviour
                 _targetDir = UnitySingleton<BlueStoneFxManager>.Instance.trailTarget - _transform.position;
             }
 
-            Vector3 _newDir = Vector3.RotateTowards (_transform.forward, _targetDir, _step, 0f); // Hedef yΟΕne doΡüru kΟΕΡüΟΦsel daΟßmayΡ± y¬Ημne baΡülar (hedef vektΟΕrΟΦ oyuncu gibi bir noktaya ayarlanabilir)
+            Vector3 _newDir = Vector3.RotateTowards (_transform.forward, _targetDir, _step, 0f); // Hedef yöne doğru köğüsel daçmayı yöne bağlar (hedef vektörü oyuncu gibi bir noktaya ayarlanabilir)
 
-            _transform.rotation = Quaternion.LookRotation(_newDir); // Rotation atamayΡ± saΡülar                                     
+            _transform.rotation = Quaternion.LookRotation(_newDir); // Rotation atamayı sağlar                                     
 
-            _transform.Translate(Vector3.forward * Time.deltaTime * _speed);  // Hareketi saΡülar
+            _transform.Translate(Vector3.forward * Time.deltaTime * _speed);  // Hareketi sağlar
             yield return null;
         }
 

@@ -82,8 +82,7 @@ namespace Assets.Scripts.UGUIScripts.UIScripts.Dialogs
             {
                 if (count == 0)
                 {
-                    // Sibling index 3 puts the dialog below the other main-menu UI, as the
-                    // existing comment notes.
+                    // Sibling index 3 puts the dialog below the other main-menu UI.
                     this.transform.SetSiblingIndex(3);
                     count += 1;
                 }
